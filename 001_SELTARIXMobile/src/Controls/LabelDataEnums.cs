@@ -1,0 +1,26 @@
+namespace SELTARIX.Mobile.Controls
+{
+	/// <summary>
+	/// Режим метки данных.
+	/// </summary>
+	public enum LabelDataMode
+	{
+		/// <summary>
+		/// Edit is zero, so a field of this type defaults to it.
+		/// </summary>
+		Edit = 0,
+		Show = 1
+	}
+
+	/// <summary>
+	/// Тип данных метки.
+	/// </summary>
+	public enum LabelDataTypes
+	{
+		Integer = 0,
+		Decimal = 1,
+		String = 2,
+		Date = 3,
+		DateTime = 4
+	}
+}

@@ -1,0 +1,58 @@
+using SELTARIX.Mobile.Properties;
+
+
+namespace SELTARIX.Mobile.Controls.Buttons
+{
+    public partial class Button19x19 : ButtonBase
+    {
+        ButtonButton19x19Type btype;
+        /// <summary>
+        /// Setting ButtonType is the only way to choose a navigation image; the constructor
+        /// argument is not used.
+        /// </summary>
+        public ButtonButton19x19Type ButtonType { get { return btype; } set { btype = value; setImage(); } }
+
+        public Button19x19()
+        {
+            InitializeComponent();
+            alto = 19;
+            ancho = 19;
+            
+        }
+
+        /// <summary>
+        /// The bt argument is of the 26x26 enum type and is never stored, so btype stays at its
+        /// default value and setImage draws that type.
+        /// </summary>
+        public Button19x19(ButtonButton26x26Type bt)             
+        {
+            InitializeComponent();
+            // The extra semicolon is an empty statement.
+            alto = 19 ;;
+            ancho = 19;      
+            setImage();
+        }
+
+        private void setImage()
+        {
+            // Every case resizes the control to 19 by 19; any other value leaves the images and
+            // size unchanged.
+            switch (btype)
+            {
+                case ButtonButton19x19Type.Primero:
+                    this.ReDrawButton(Resources.btn_first_normal, Resources.btn_first_pressed, Resources.btn_first_disabled, ancho, alto);
+                    break;
+                case ButtonButton19x19Type.Anterior:
+                    this.ReDrawButton(Resources.btn_prev_normal, Resources.btn_prev_pressed, Resources.btn_prev_disabled, ancho, alto);
+                    break;
+                case ButtonButton19x19Type.Siguiente:
+                    this.ReDrawButton(Resources.btn_next_normal, Resources.btn_next_pressed, Resources.btn_next_disabled, ancho, alto);
+                    break;
+                case ButtonButton19x19Type.Ultimo:
+                    this.ReDrawButton(Resources.btn_last_normal, Resources.btn_last_pressed, Resources.btn_last_disabled, ancho, alto);
+                    break;
+            }
+
+        }
+    }
+}
