@@ -40,7 +40,7 @@ namespace SELTARIX.Mobile
        
        public VDMobileDataBase()
         {
-            database = System.IO.Path.GetDirectoryName(this.GetType().Assembly.GetName().CodeBase) + "\\VDMobile.sdf";
+            database = System.IO.Path.GetDirectoryName(new Uri(this.GetType().Assembly.GetName().CodeBase).LocalPath) + "\\VDMobile.sdf";
             connectionString = "Data Source = " + database;
             opened = false;           
         }
