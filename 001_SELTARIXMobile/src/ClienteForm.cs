@@ -167,7 +167,7 @@ namespace SELTARIX.Mobile
         {
             // Toggles between ReadOnly, which switches to Show, and any other mode, which switches
             // to Edit. Only the number, name and tax ID labels change.
-            if (this.lblClienteID.DataMode == LabelDataMode.ReadOnly) {
+            if (this.lblClienteID.DataMode == LabelDataMode.Edit) {
                 this.lblClienteID.DataMode = LabelDataMode.Show;
                 this.lblRazonSocial.DataMode = LabelDataMode.Show;
                 this.lblCuit.DataMode = LabelDataMode.Show;

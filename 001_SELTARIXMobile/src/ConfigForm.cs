@@ -5,11 +5,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using SELTARIX.Mobile.Controls.Buttons;
-using SELTARIX.Mobile.Data;
 using SELTARIX.Mobile.SyncService;
 using System.Data.SqlServerCe;
 
-using SELTARIX.Mobile.Functions;
 using SELTARIX.Mobile.Users;
 
 namespace SELTARIX.Mobile
@@ -230,7 +228,7 @@ namespace SELTARIX.Mobile
             // button26x261
             // 
             this.button26x261.BackColor = System.Drawing.Color.White;
-            this.button26x261.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.ImageDescktop;
+            this.button26x261.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Teclado;
             this.button26x261.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("button26x261.ImageDisabled")));
             this.button26x261.ImageDown = ((System.Drawing.Image)(resources.GetObject("button26x261.ImageDown")));
             this.button26x261.ImageNormal = ((System.Drawing.Image)(resources.GetObject("button26x261.ImageNormal")));
@@ -324,7 +322,7 @@ namespace SELTARIX.Mobile
 
             FullScreen.StartFullScreen(this);
 
-            string WindowsCE = Functions.Functions.GetOsVersionString().Trim() + " - Version: " +
+            string WindowsCE = Functions.GetOsVersionString().Trim() + " - Version: " +
                 System.Environment.OSVersion.Version.Major.ToString().Trim() +
                 "." +
                 System.Environment.OSVersion.Version.Minor.ToString().Trim();

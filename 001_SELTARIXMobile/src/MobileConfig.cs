@@ -3,7 +3,6 @@ using System.IO;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.Windows.Forms;
-using SELTARIX.Mobile.Functions;
 using SELTARIX.Mobile.Users;
 
 namespace SELTARIX.Mobile
@@ -129,7 +128,7 @@ namespace SELTARIX.Mobile
         {
             // CodeBase is the assembly path, so the settings file always lives in the program
             // folder rather than a working directory.
-            this._xmlfile = System.IO.Path.GetDirectoryName(this.GetType().Assembly.GetName().CodeBase) + @"\VDConfig.xml";
+            this._xmlfile = System.IO.Path.GetDirectoryName(new Uri(this.GetType().Assembly.GetName().CodeBase).LocalPath) + @"\VDConfig.xml";
             this.db = vdd;
             // Starts as authenticated; nothing in this class clears it.
             this.auth = true;

@@ -17,7 +17,7 @@ namespace SELTARIX.Mobile
         #region "Member Variables"
         private static PedidoForm m_FormDefInstance;
 
-		private SELTARIX.Mobile.Data.VDMobileDataBase database;
+		private SELTARIX.Mobile.VDMobileDataBase database;
         private MobileConfig config;
         private bool calledFromShowMethod;
         private ProductosForm seleccionarProductosForm;
@@ -75,7 +75,7 @@ namespace SELTARIX.Mobile
         //
         // Shows the default instance of this form.
         //
-        public void VDShow(ref SELTARIX.Mobile.Data.VDMobileDataBase db, ref MobileConfig cfg)
+        public void VDShow(ref SELTARIX.Mobile.VDMobileDataBase db, ref MobileConfig cfg)
         {
             // The database and config are assigned to the default instance only once. Later calls
             // keep the first references.
@@ -97,7 +97,7 @@ namespace SELTARIX.Mobile
 		/// As in VDShow, existing references are not replaced. The product picker receives the
 		/// database afterwards.
 		/// </summary>
-		public void InitData(ref SELTARIX.Mobile.Data.VDMobileDataBase db, ref MobileConfig cfg)
+		public void InitData(ref SELTARIX.Mobile.VDMobileDataBase db, ref MobileConfig cfg)
 		{
 			if ((this.database == null))
 			{
@@ -774,7 +774,7 @@ namespace SELTARIX.Mobile
             // buttonBuscarCliente
             // 
             this.buttonBuscarCliente.BackColor = System.Drawing.Color.White;
-            this.buttonBuscarCliente.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Search;
+            this.buttonBuscarCliente.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Buscar;
             this.buttonBuscarCliente.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonBuscarCliente.ImageDisabled")));
             this.buttonBuscarCliente.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonBuscarCliente.ImageDown")));
             this.buttonBuscarCliente.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonBuscarCliente.ImageNormal")));
@@ -787,7 +787,7 @@ namespace SELTARIX.Mobile
             // buttonNuevoCliente
             // 
             this.buttonNuevoCliente.BackColor = System.Drawing.Color.White;
-            this.buttonNuevoCliente.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.New;
+            this.buttonNuevoCliente.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.NuevaPersona;
             this.buttonNuevoCliente.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonNuevoCliente.ImageDisabled")));
             this.buttonNuevoCliente.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonNuevoCliente.ImageDown")));
             this.buttonNuevoCliente.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonNuevoCliente.ImageNormal")));
@@ -824,7 +824,7 @@ namespace SELTARIX.Mobile
             // btnAddItems
             // 
             this.btnAddItems.BackColor = System.Drawing.Color.White;
-            this.btnAddItems.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Add;
+            this.btnAddItems.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Agregar;
             this.btnAddItems.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("btnAddItems.ImageDisabled")));
             this.btnAddItems.ImageDown = ((System.Drawing.Image)(resources.GetObject("btnAddItems.ImageDown")));
             this.btnAddItems.ImageNormal = ((System.Drawing.Image)(resources.GetObject("btnAddItems.ImageNormal")));
@@ -837,7 +837,7 @@ namespace SELTARIX.Mobile
             // btnEditItems
             // 
             this.btnEditItems.BackColor = System.Drawing.Color.White;
-            this.btnEditItems.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Edit;
+            this.btnEditItems.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Editar;
             this.btnEditItems.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("btnEditItems.ImageDisabled")));
             this.btnEditItems.ImageDown = ((System.Drawing.Image)(resources.GetObject("btnEditItems.ImageDown")));
             this.btnEditItems.ImageNormal = ((System.Drawing.Image)(resources.GetObject("btnEditItems.ImageNormal")));
@@ -849,7 +849,7 @@ namespace SELTARIX.Mobile
             // btnDeleteItems
             // 
             this.btnDeleteItems.BackColor = System.Drawing.Color.White;
-            this.btnDeleteItems.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Delete;
+            this.btnDeleteItems.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Eliminar;
             this.btnDeleteItems.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("btnDeleteItems.ImageDisabled")));
             this.btnDeleteItems.ImageDown = ((System.Drawing.Image)(resources.GetObject("btnDeleteItems.ImageDown")));
             this.btnDeleteItems.ImageNormal = ((System.Drawing.Image)(resources.GetObject("btnDeleteItems.ImageNormal")));
@@ -883,7 +883,7 @@ namespace SELTARIX.Mobile
             // btnEditObservaciones
             // 
             this.btnEditObservaciones.BackColor = System.Drawing.Color.White;
-            this.btnEditObservaciones.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Edit;
+            this.btnEditObservaciones.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Editar;
             this.btnEditObservaciones.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("btnEditObservaciones.ImageDisabled")));
             this.btnEditObservaciones.ImageDown = ((System.Drawing.Image)(resources.GetObject("btnEditObservaciones.ImageDown")));
             this.btnEditObservaciones.ImageNormal = ((System.Drawing.Image)(resources.GetObject("btnEditObservaciones.ImageNormal")));

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
-using SELTARIX.Mobile.AccessData;
 
 using SELTARIX.Mobile.Controls.Buttons;
 

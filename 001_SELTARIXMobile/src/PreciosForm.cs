@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Data.SqlServerCe;
 using SELTARIX.Mobile.Controls.Buttons;
-using SELTARIX.Mobile.Controls.Buttons.Utils;
-using SELTARIX.Mobile.Controls.Buttons.Buttons;
 
 namespace SELTARIX.Mobile
 {
@@ -58,8 +56,8 @@ namespace SELTARIX.Mobile
             mobileToolBar1.ShowBtnEditGroup = false;
             mobileToolBar1.ShowBtnSync = false;
 
-            precioUserControl1.ColorSetSkin = SELTARIX.Mobile.Controls.Buttons.Utils.DisplayColorSet.PlasticBlue;
-            precioUserControl2.ColorSetSkin = SELTARIX.Mobile.Controls.Buttons.Utils.DisplayColorSet.PlasticRed;
+            precioUserControl1.ColorSetSkin = DisplayColorSet.PlasticBlue;
+            precioUserControl2.ColorSetSkin = DisplayColorSet.PlasticRed;
         }
 
         #endregion
@@ -199,7 +197,7 @@ namespace SELTARIX.Mobile
             // buttonBuscar
             // 
             this.buttonBuscar.BackColor = System.Drawing.Color.White;
-            this.buttonBuscar.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Search;
+            this.buttonBuscar.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Buscar;
             this.buttonBuscar.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonBuscar.ImageDisabled")));
             this.buttonBuscar.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonBuscar.ImageDown")));
             this.buttonBuscar.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonBuscar.ImageNormal")));
@@ -314,8 +312,8 @@ namespace SELTARIX.Mobile
             string barCode = txtBarra.Text.Trim().PadRight(20, ' ');
             
             //Evaluar que el campo ingresado
-            SELTARIX.Mobile.Data.SearchType tipoBusqueda = SELTARIX.Mobile.Functions.EvaluarCadenaBuscar(barCode);
-            if (tipoBusqueda == Data.SearchType.BarCode)
+            SearchType tipoBusqueda = SELTARIX.Mobile.Functions.EvaluarCadenaBuscar(barCode);
+            if (tipoBusqueda == SearchType.CodigoBarra)
             {
                 //Buscar el codigo dentro de la tabla ProductoCodigoBarra :OK
 
@@ -385,7 +383,7 @@ namespace SELTARIX.Mobile
             }
 
 
-            if (tipoBusqueda == Data.SearchType.BarCodeFabrica)
+            if (tipoBusqueda == SearchType.RubroCodigo)
             {
                 // A factory code is turned straight into a ProductoID, and there is no lookup in
                 // the barcode tables.
@@ -411,11 +409,11 @@ namespace SELTARIX.Mobile
                 }
             }
 
-            if (tipoBusqueda == Data.SearchType.Description)
+            if (tipoBusqueda == SearchType.Descripcion)
             {                
                 // The dialog is modal, so RowFound is read only after the user closes it. A null
                 // result means nothing was picked.
-                SearchForm f = new SearchForm( ref this.vdDatabase, this.Width, this.Height, "DescripcionLarga", "Producto", barCode.Trim(), false, "", Data.VDSearchType.Description, "ProductoID, DescripcionLarga", "50,400", "ProductoID", "DescripcionLarga");
+                SearchForm f = new SearchForm( ref this.vdDatabase, this.Width, this.Height, "DescripcionLarga", "Producto", barCode.Trim(), false, "", VDSearchType.Description, "ProductoID, DescripcionLarga", "50,400", "ProductoID", "DescripcionLarga");
                 f.ShowDialog();
 
                 if (f.RowFound != null)

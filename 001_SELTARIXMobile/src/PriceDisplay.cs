@@ -77,7 +77,7 @@ namespace SELTARIX.Mobile
         {
             // The skin must be RetroRed or PlasticBlue. With any other value no image is assigned
             // and each box keeps its previous image.
-            if (this.colorset == DisplayColorSet.RetroRed) { digitSS.Image = SELTARIX.Mobile.Properties.Resources.num_s_red; }
+            if (this.colorset == DisplayColorSet.PlasticRed) { digitSS.Image = SELTARIX.Mobile.Properties.Resources.num_s_red; }
             if (this.colorset == DisplayColorSet.PlasticBlue) { digitSS.Image = SELTARIX.Mobile.Properties.Resources.num_s_blue; }
 
             loadImage(digitDecimal01, digitdec01, true);
@@ -143,52 +143,52 @@ namespace SELTARIX.Mobile
         private void loadImage(PictureBox pict, short num, bool dec) 
         {
                 if (num == 0) {
-                    if (this.colorset == DisplayColorSet.RetroRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_0_red; }
+                    if (this.colorset == DisplayColorSet.PlasticRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_0_red; }
                     if (this.colorset == DisplayColorSet.PlasticBlue) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_0_blue; }
                 }
 
                 if (num == 1) {
-                    if (this.colorset == DisplayColorSet.RetroRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_1_red; }
+                    if (this.colorset == DisplayColorSet.PlasticRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_1_red; }
                     if (this.colorset == DisplayColorSet.PlasticBlue) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_1_blue; }
                 }
 
                 if (num == 2) {
-                    if (this.colorset == DisplayColorSet.RetroRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_2_red; }
+                    if (this.colorset == DisplayColorSet.PlasticRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_2_red; }
                     if (this.colorset == DisplayColorSet.PlasticBlue) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_2_blue; }
                 }
 
                 if (num == 3) {
-                    if (this.colorset == DisplayColorSet.RetroRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_3_red; }
+                    if (this.colorset == DisplayColorSet.PlasticRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_3_red; }
                     if (this.colorset == DisplayColorSet.PlasticBlue) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_3_blue; }
                 }
 
                 if (num == 4) {
-                    if (this.colorset == DisplayColorSet.RetroRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_4_red; }
+                    if (this.colorset == DisplayColorSet.PlasticRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_4_red; }
                     if (this.colorset == DisplayColorSet.PlasticBlue) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_4_blue; }
                 }
 
                 if (num == 5) {
-                    if (this.colorset == DisplayColorSet.RetroRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_5_red; }
+                    if (this.colorset == DisplayColorSet.PlasticRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_5_red; }
                     if (this.colorset == DisplayColorSet.PlasticBlue) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_5_blue; }
                 }
 
                 if (num == 6) {
-                    if (this.colorset == DisplayColorSet.RetroRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_6_red; }
+                    if (this.colorset == DisplayColorSet.PlasticRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_6_red; }
                     if (this.colorset == DisplayColorSet.PlasticBlue) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_6_blue; }
                 }
 
                 if (num == 7) {
-                    if (this.colorset == DisplayColorSet.RetroRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_7_red; }
+                    if (this.colorset == DisplayColorSet.PlasticRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_7_red; }
                     if (this.colorset == DisplayColorSet.PlasticBlue) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_7_blue; }
                 }
 
                 if (num == 8) {
-                    if (this.colorset == DisplayColorSet.RetroRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_8_red; }
+                    if (this.colorset == DisplayColorSet.PlasticRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_8_red; }
                     if (this.colorset == DisplayColorSet.PlasticBlue) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_8_blue; }
                 }
 
                 if (num == 9) {
-                    if (this.colorset == DisplayColorSet.RetroRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_9_red; }
+                    if (this.colorset == DisplayColorSet.PlasticRed) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_9_red; }
                     if (this.colorset == DisplayColorSet.PlasticBlue) { pict.Image = SELTARIX.Mobile.Properties.Resources.num_9_blue; }
                 }
         }

@@ -6,10 +6,8 @@ using System.Linq;
 using System.Data.SqlServerCe;
 
 using SELTARIX;
-using SELTARIX.Mobile.Data;
 using SELTARIX.Mobile.Controls;
 using SELTARIX.Mobile.Controls.Buttons;
-using SELTARIX.Mobile.Functions;
 
 namespace SELTARIX.Mobile
 {
@@ -702,7 +700,7 @@ WHERE        (Producto.Inhabilitado = 'False') AND (ProductoListaPrecioItem.Prec
             // button26x261
             // 
             this.button26x261.BackColor = System.Drawing.Color.White;
-            this.button26x261.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.CERRAR;
+            this.button26x261.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Cerrar;
             this.button26x261.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("button26x261.ImageDisabled")));
             this.button26x261.ImageDown = ((System.Drawing.Image)(resources.GetObject("button26x261.ImageDown")));
             this.button26x261.ImageNormal = ((System.Drawing.Image)(resources.GetObject("button26x261.ImageNormal")));

@@ -152,13 +152,13 @@ namespace SELTARIX.Mobile
         {
             switch (e.ButtonType)
             {
-                case ButtonButton26x21Type.UnaUnidad:
+                case ButtonButton26x21Type.x1:
                     this.modificarItemAgregarCantidad(1);
                     break;
-                case ButtonButton26x21Type.SeisUnidad:
+                case ButtonButton26x21Type.x6:
                     this.modificarItemAgregarCantidad(6);
                     break;
-                case ButtonButton26x21Type.CantBulto:
+                case ButtonButton26x21Type.xC:
                     if (this.selectProductUserControl1.DescripcionLargaActual.Trim().Length > 0)
                     {
                         // A quantity of 0 from a description without a case size is still written

@@ -107,7 +107,7 @@ namespace SELTARIX.Mobile
             // btnBuscar
             // 
             this.btnBuscar.BackColor = System.Drawing.Color.White;
-            this.btnBuscar.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Lupa;
+            this.btnBuscar.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Buscar;
             this.btnBuscar.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("btnBuscar.ImageDisabled")));
             this.btnBuscar.ImageDown = ((System.Drawing.Image)(resources.GetObject("btnBuscar.ImageDown")));
             this.btnBuscar.ImageNormal = ((System.Drawing.Image)(resources.GetObject("btnBuscar.ImageNormal")));
@@ -120,7 +120,7 @@ namespace SELTARIX.Mobile
             // btnTeclado
             // 
             this.btnTeclado.BackColor = System.Drawing.Color.White;
-            this.btnTeclado.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.SIP;
+            this.btnTeclado.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Teclado;
             this.btnTeclado.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("btnTeclado.ImageDisabled")));
             this.btnTeclado.ImageDown = ((System.Drawing.Image)(resources.GetObject("btnTeclado.ImageDown")));
             this.btnTeclado.ImageNormal = ((System.Drawing.Image)(resources.GetObject("btnTeclado.ImageNormal")));
@@ -279,7 +279,7 @@ namespace SELTARIX.Mobile
 				ArrayList parametros = new ArrayList();
 				if(searchFor != "*")
 				{
-					if(searchtype == VDSearchType.Filtered)
+					if(searchtype == VDSearchType.Description)
 					{
 						string[] criterios = txtBuscar.Text.Split(' ');
 						if(criterios.Length > 1)

@@ -3,11 +3,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using SELTARIX.Mobile.Functions.Sincronizar;
 using System.Data.SqlServerCe;
 using System.IO;
-using VDMobile_v1;
-using SELTARIX.Mobile.Data;
 
 namespace SELTARIX.Mobile
 {

@@ -14,7 +14,12 @@ namespace SELTARIX.Mobile
         WindowsMobile5,
         WindowsMobile2003,
         WindowsCE,
-        Unknown
+        Unknown,
+        // Names the forms test for; GetOsVersion does not detect them.
+        WindowsMobile,
+        MobileOS,
+        WinCEPocketPC2002,
+        xDataWedge
     }
 
     public enum SearchType

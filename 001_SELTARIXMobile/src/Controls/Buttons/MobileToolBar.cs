@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Data;
 using System.Data.SqlServerCe;
 using SELTARIX.Mobile;
-using SELTARIX.Mobile.Interfaces;
 using SELTARIX.Mobile.Controls;
 using SELTARIX.Mobile.Controls.Buttons;
 
@@ -94,7 +93,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonKeyboard1
             // 
             this.buttonKeyboard1.BackColor = System.Drawing.Color.White;
-            this.buttonKeyboard1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Keyboard;
+            this.buttonKeyboard1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Teclado;
             this.buttonKeyboard1.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonKeyboard1.ImageDisabled")));
             this.buttonKeyboard1.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonKeyboard1.ImageDown")));
             this.buttonKeyboard1.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonKeyboard1.ImageNormal")));
@@ -108,7 +107,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // 
             this.buttonClose1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
             this.buttonClose1.BackColor = System.Drawing.Color.White;
-            this.buttonClose1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Close;
+            this.buttonClose1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Cerrar;
             this.buttonClose1.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonClose1.ImageDisabled")));
             this.buttonClose1.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonClose1.ImageDown")));
             this.buttonClose1.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonClose1.ImageNormal")));
@@ -121,7 +120,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonConfig1
             // 
             this.buttonConfig1.BackColor = System.Drawing.Color.White;
-            this.buttonConfig1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Makeup;
+            this.buttonConfig1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Configuracion;
             this.buttonConfig1.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonConfig1.ImageDisabled")));
             this.buttonConfig1.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonConfig1.ImageDown")));
             this.buttonConfig1.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonConfig1.ImageNormal")));
@@ -134,7 +133,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonSync1
             // 
             this.buttonSync1.BackColor = System.Drawing.Color.White;
-            this.buttonSync1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Sync;
+            this.buttonSync1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Sincronizar;
             this.buttonSync1.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonSync1.ImageDisabled")));
             this.buttonSync1.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonSync1.ImageDown")));
             this.buttonSync1.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonSync1.ImageNormal")));
@@ -147,7 +146,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonEdit1
             // 
             this.buttonEdit1.BackColor = System.Drawing.Color.White;
-            this.buttonEdit1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Edit;
+            this.buttonEdit1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Editar;
             this.buttonEdit1.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonEdit1.ImageDisabled")));
             this.buttonEdit1.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonEdit1.ImageDown")));
             this.buttonEdit1.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonEdit1.ImageNormal")));
@@ -160,7 +159,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonNew1
             // 
             this.buttonNew1.BackColor = System.Drawing.Color.White;
-            this.buttonNew1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.New;
+            this.buttonNew1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Nuevo;
             this.buttonNew1.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonNew1.ImageDisabled")));
             this.buttonNew1.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonNew1.ImageDown")));
             this.buttonNew1.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonNew1.ImageNormal")));
@@ -173,7 +172,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonSave1
             // 
             this.buttonSave1.BackColor = System.Drawing.Color.White;
-            this.buttonSave1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Save;
+            this.buttonSave1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Guardar;
             this.buttonSave1.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonSave1.ImageDisabled")));
             this.buttonSave1.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonSave1.ImageDown")));
             this.buttonSave1.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonSave1.ImageNormal")));
@@ -186,7 +185,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonCancel1
             // 
             this.buttonCancel1.BackColor = System.Drawing.Color.White;
-            this.buttonCancel1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Cancel;
+            this.buttonCancel1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Cancelar;
             this.buttonCancel1.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonCancel1.ImageDisabled")));
             this.buttonCancel1.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonCancel1.ImageDown")));
             this.buttonCancel1.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonCancel1.ImageNormal")));
@@ -216,7 +215,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonCalc1
             // 
             this.buttonCalc1.BackColor = System.Drawing.Color.White;
-            this.buttonCalc1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Calculator;
+            this.buttonCalc1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Calculadora;
             this.buttonCalc1.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonCalc1.ImageDisabled")));
             this.buttonCalc1.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonCalc1.ImageDown")));
             this.buttonCalc1.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonCalc1.ImageNormal")));
@@ -229,7 +228,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonWebService
             // 
             this.buttonWebService.BackColor = System.Drawing.Color.White;
-            this.buttonWebService.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.WebServiceOffLine;
+            this.buttonWebService.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.ConexionWebServiceBad;
             this.buttonWebService.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonWebService.ImageDisabled")));
             this.buttonWebService.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonWebService.ImageDown")));
             this.buttonWebService.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonWebService.ImageNormal")));
@@ -242,7 +241,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonEliminar
             // 
             this.buttonEliminar.BackColor = System.Drawing.Color.White;
-            this.buttonEliminar.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Delete;
+            this.buttonEliminar.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Eliminar;
             this.buttonEliminar.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonEliminar.ImageDisabled")));
             this.buttonEliminar.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonEliminar.ImageDown")));
             this.buttonEliminar.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonEliminar.ImageNormal")));
@@ -255,7 +254,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonAsistente
             // 
             this.buttonAsistente.BackColor = System.Drawing.Color.White;
-            this.buttonAsistente.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Wizzard;
+            this.buttonAsistente.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Asistente;
             this.buttonAsistente.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonAsistente.ImageDisabled")));
             this.buttonAsistente.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonAsistente.ImageDown")));
             this.buttonAsistente.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonAsistente.ImageNormal")));
@@ -268,7 +267,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonPrimero
             // 
             this.buttonPrimero.BackColor = System.Drawing.Color.White;
-            this.buttonPrimero.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton19x19Type.First;
+            this.buttonPrimero.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton19x19Type.Primero;
             this.buttonPrimero.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonPrimero.ImageDisabled")));
             this.buttonPrimero.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonPrimero.ImageDown")));
             this.buttonPrimero.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonPrimero.ImageNormal")));
@@ -281,7 +280,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonAnterior
             // 
             this.buttonAnterior.BackColor = System.Drawing.Color.White;
-            this.buttonAnterior.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton19x19Type.Back;
+            this.buttonAnterior.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton19x19Type.Anterior;
             this.buttonAnterior.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonAnterior.ImageDisabled")));
             this.buttonAnterior.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonAnterior.ImageDown")));
             this.buttonAnterior.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonAnterior.ImageNormal")));
@@ -294,7 +293,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonSiguiente
             // 
             this.buttonSiguiente.BackColor = System.Drawing.Color.White;
-            this.buttonSiguiente.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton19x19Type.Next;
+            this.buttonSiguiente.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton19x19Type.Siguiente;
             this.buttonSiguiente.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonSiguiente.ImageDisabled")));
             this.buttonSiguiente.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonSiguiente.ImageDown")));
             this.buttonSiguiente.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonSiguiente.ImageNormal")));
@@ -307,7 +306,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonUltimo
             // 
             this.buttonUltimo.BackColor = System.Drawing.Color.White;
-            this.buttonUltimo.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton19x19Type.Last;
+            this.buttonUltimo.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton19x19Type.Ultimo;
             this.buttonUltimo.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonUltimo.ImageDisabled")));
             this.buttonUltimo.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonUltimo.ImageDown")));
             this.buttonUltimo.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonUltimo.ImageNormal")));
@@ -320,7 +319,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonPrecio
             // 
             this.buttonPrecio.BackColor = System.Drawing.Color.White;
-            this.buttonPrecio.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Precio;
+            this.buttonPrecio.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x26Type.Pesos;
             this.buttonPrecio.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonPrecio.ImageDisabled")));
             this.buttonPrecio.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonPrecio.ImageDown")));
             this.buttonPrecio.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonPrecio.ImageNormal")));
@@ -956,12 +955,12 @@ namespace SELTARIX.Mobile.Controls.Buttons
         {
             if (connected)
             {
-                buttonWebService.ButtonType = ButtonButton26x26Type.WebServiceOnLine;
+                buttonWebService.ButtonType = ButtonButton26x26Type.ConexionWebServiceOk;
                 webServiceStatusChanged(VDWebServiceStatus.OnLine);
             }
             else
             {
-                buttonWebService.ButtonType = ButtonButton26x26Type.WebServiceOffLine;
+                buttonWebService.ButtonType = ButtonButton26x26Type.ConexionWebServiceBad;
                 webServiceStatusChanged(VDWebServiceStatus.OffLine);
             }
 
@@ -1010,7 +1009,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             buttonAsistente.Top = 00;
             buttonEliminar.Top = 00;
 
-            buttonKeyboard1.ButtonType = ButtonButton26x26Type.Keyboard;
+            buttonKeyboard1.ButtonType = ButtonButton26x26Type.Teclado;
 
             // Shows the date as day/month/year without zero padding, so day 5 of month 3 starts
             // "5/3/".

@@ -147,7 +147,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonLista
             // 
             this.buttonLista.BackColor = System.Drawing.Color.White;
-            this.buttonLista.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Mostrar_Como_Lista_y_Desplegar_Todo;
+            this.buttonLista.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Lista;
             this.buttonLista.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonLista.ImageDisabled")));
             this.buttonLista.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonLista.ImageDown")));
             this.buttonLista.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonLista.ImageNormal")));
@@ -174,7 +174,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonBuscar
             // 
             this.buttonBuscar.BackColor = System.Drawing.Color.White;
-            this.buttonBuscar.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Buscar_Cliente;
+            this.buttonBuscar.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Buscar;
             this.buttonBuscar.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonBuscar.ImageDisabled")));
             this.buttonBuscar.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonBuscar.ImageDown")));
             this.buttonBuscar.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonBuscar.ImageNormal")));
@@ -188,7 +188,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonArbol
             //             
             this.buttonArbol.BackColor = System.Drawing.Color.White;
-            this.buttonArbol.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Mostrar_Como_Arbol;
+            this.buttonArbol.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Arbol;
             this.buttonArbol.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonArbol.ImageDisabled")));
             this.buttonArbol.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonArbol.ImageDown")));
             this.buttonArbol.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonArbol.ImageNormal")));
@@ -201,7 +201,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonx1
             //             
             this.buttonx1.BackColor = System.Drawing.Color.White;
-            this.buttonx1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Filtrar_x_1;
+            this.buttonx1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.x1;
             this.buttonx1.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonx1.ImageDisabled")));
             this.buttonx1.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonx1.ImageDown")));
             this.buttonx1.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonx1.ImageNormal")));
@@ -214,7 +214,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonx6
             // 
             this.buttonx6.BackColor = System.Drawing.Color.White;
-            this.buttonx6.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Filtrar_x_6;
+            this.buttonx6.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.x6;
             this.buttonx6.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonx6.ImageDisabled")));
             this.buttonx6.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonx6.ImageDown")));
             this.buttonx6.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonx6.ImageNormal")));
@@ -227,7 +227,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonxC
             // 
             this.buttonxC.BackColor = System.Drawing.Color.White;
-            this.buttonxC.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Filtrar_x_C;
+            this.buttonxC.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.xC;
             this.buttonxC.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonxC.ImageDisabled")));
             this.buttonxC.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonxC.ImageDown")));
             this.buttonxC.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonxC.ImageNormal")));
@@ -240,7 +240,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonRetraer
             // 
             this.buttonRetraer.BackColor = System.Drawing.Color.White;
-            this.buttonRetraer.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Retraer_Todos;
+            this.buttonRetraer.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Restar;
             this.buttonRetraer.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonRetraer.ImageDisabled")));
             this.buttonRetraer.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonRetraer.ImageDown")));
             this.buttonRetraer.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonRetraer.ImageNormal")));
@@ -253,7 +253,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
             // buttonExpandir
             // 
             this.buttonExpandir.BackColor = System.Drawing.Color.White;
-            this.buttonExpandir.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Expandir_Todos;
+            this.buttonExpandir.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Agregar;
             this.buttonExpandir.ImageDisabled = ((System.Drawing.Image)(resources.GetObject("buttonExpandir.ImageDisabled")));
             this.buttonExpandir.ImageDown = ((System.Drawing.Image)(resources.GetObject("buttonExpandir.ImageDown")));
             this.buttonExpandir.ImageNormal = ((System.Drawing.Image)(resources.GetObject("buttonExpandir.ImageNormal")));

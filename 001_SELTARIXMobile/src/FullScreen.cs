@@ -1,0 +1,19 @@
+using System.Windows.Forms;
+
+/// <summary>
+/// Pantalla completa para los formularios. En el dispositivo esto ocultaba la barra de tareas y el
+/// botón del teclado (FullScreenFlags); aquí el formulario se maximiza sin borde.
+/// </summary>
+public static class FullScreen
+{
+    public static void StartFullScreen(Form form)
+    {
+        form.FormBorderStyle = FormBorderStyle.None;
+        form.WindowState = FormWindowState.Maximized;
+    }
+
+    public static void StopFullScreen(Form form)
+    {
+        form.WindowState = FormWindowState.Normal;
+    }
+}

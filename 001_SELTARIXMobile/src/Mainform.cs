@@ -1,0 +1,93 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using SELTARIX.Mobile.Controls.Buttons;
+
+namespace SELTARIX.Mobile
+{
+    /// <summary>
+    /// Ventana principal: abre la base del dispositivo y la configuración, y desde su barra abre
+    /// las demás pantallas.
+    /// </summary>
+    public class Mainform : Form
+    {
+        private MobileToolBar mobileToolBar1;
+        private VDMobileDataBase database;
+        private MobileConfig config;
+        private string pedidoID;
+
+        private void InitializeComponent()
+        {
+            this.mobileToolBar1 = new SELTARIX.Mobile.Controls.Buttons.MobileToolBar();
+            this.SuspendLayout();
+            // 
+            // mobileToolBar1
+            // 
+            this.mobileToolBar1.Location = new System.Drawing.Point(0, 0);
+            this.mobileToolBar1.Name = "mobileToolBar1";
+            this.mobileToolBar1.Size = new System.Drawing.Size(238, 26);
+            this.mobileToolBar1.ButtonConfigClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonConfigClickedEventhandler(this.mobileToolBar1_ButtonConfigClick);
+            this.mobileToolBar1.ButtonCloseClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonCloseClickedEventhandler(this.mobileToolBar1_ButtonCloseClick);
+            this.mobileToolBar1.ButtonMinimizeClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonMinimizeClickedEventhandler(this.mobileToolBar1_ButtonMinimizeClick);
+            // 
+            // Mainform
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.BackColor = System.Drawing.Color.White;
+            this.ClientSize = new System.Drawing.Size(240, 294);
+            this.Controls.Add(this.mobileToolBar1);
+            this.Name = "Mainform";
+            this.Text = "SELTARIX Mobile";
+            this.Load += new System.EventHandler(this.Mainform_Load);
+            this.Closed += new System.EventHandler(this.Mainform_Closed);
+            this.ResumeLayout(false);
+        }
+
+        /// <param name="pedidoID">El argumento de la línea de comandos; ninguna pantalla lo usa.</param>
+        public Mainform(string pedidoID)
+        {
+            InitializeComponent();
+            this.pedidoID = pedidoID;
+            this.database = new VDMobileDataBase();
+            this.database.Open();
+            this.config = new MobileConfig(this.database);
+            this.config.ScreenWidth = Screen.PrimaryScreen.Bounds.Width;
+            this.config.ScreenHeight = Screen.PrimaryScreen.Bounds.Height;
+        }
+
+        private void Mainform_Load(object sender, EventArgs e)
+        {
+            FullScreen.StartFullScreen(this);
+            this.mobileToolBar1.FormType = MobileToolBar.FormTypes.Principal;
+            this.mobileToolBar1.InitData(ref this.database, ref this.config);
+            this.mobileToolBar1.ShowBtnConfig = true;
+            this.mobileToolBar1.ShowBtnSync = true;
+            this.mobileToolBar1.ShowBtnPrecio = true;
+            this.mobileToolBar1.ShowBtnCalc = true;
+            this.mobileToolBar1.ShowBtnMinimize = true;
+            this.mobileToolBar1.ShowBtnClose = true;
+            this.mobileToolBar1.ShowBtnWebService = true;
+        }
+
+        private void mobileToolBar1_ButtonConfigClick(object sender, ButtonClickedEventArgs e)
+        {
+            ConfigForm.DefInstance.VDShow(ref this.database, ref this.config);
+        }
+
+        private void mobileToolBar1_ButtonMinimizeClick(object sender, ButtonClickedEventArgs e)
+        {
+            this.WindowState = FormWindowState.Minimized;
+        }
+
+        private void mobileToolBar1_ButtonCloseClick(object sender, ButtonClickedEventArgs e)
+        {
+            this.Close();
+        }
+
+        private void Mainform_Closed(object sender, EventArgs e)
+        {
+            this.database.Close();
+        }
+    }
+}
