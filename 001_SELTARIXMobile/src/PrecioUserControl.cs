@@ -172,7 +172,7 @@ namespace SELTARIX.Mobile
         {
             this.lblDisplayBox.Visible=true;
             this.lblDisplayUnit.Visible=true;
-            if(this.lista==ListType.None)
+            if(this.lista==ListType.General)
             { recargoLista= 0; }
             if(this.lista==ListType.Lista1)
             { recargoLista=this.registroActual.Lista1; }

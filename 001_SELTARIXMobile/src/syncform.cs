@@ -460,16 +460,16 @@ namespace SELTARIX.Mobile
             this.lblPaso9.Text = String.Empty;
             this.lblPaso10.Text = String.Empty;
 
-            this.btnPaso1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Listo;
-            this.btnPaso2.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Listo;
-            this.btnPaso3.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Listo;
-            this.btnPaso4.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Listo;
-            this.btnPaso5.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Listo;
-            this.btnPaso6.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Listo;
-            this.btnPaso7.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Listo;
-            this.btnPaso8.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Listo;
-            this.btnPaso9.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Listo;
-            this.btnPaso10.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Listo;
+            this.btnPaso1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Nothing;
+            this.btnPaso2.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Nothing;
+            this.btnPaso3.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Nothing;
+            this.btnPaso4.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Nothing;
+            this.btnPaso5.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Nothing;
+            this.btnPaso6.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Nothing;
+            this.btnPaso7.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Nothing;
+            this.btnPaso8.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Nothing;
+            this.btnPaso9.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Nothing;
+            this.btnPaso10.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Nothing;
             this.lblInternet.Visible = false;
         }
         /// <summary>

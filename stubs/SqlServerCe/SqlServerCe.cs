@@ -89,14 +89,27 @@ namespace System.Data.SqlServerCe
         public string CommandText { get; set; }
         public SqlCeParameterCollection Parameters { get { return parameters; } }
 
-        /// <summary>The SQLite command for this text and these parameters; T-SQL's GETDATE() becomes SQLite's local time.</summary>
+        /// <summary>
+        /// The SQLite command for this text and these parameters. T-SQL's GETDATE() becomes SQLite's
+        /// local time, and 'True' / 'False', which SQL Server Compact converts to bit, become 1 / 0.
+        /// </summary>
         internal SqliteCommand Build()
         {
             string sql = Regex.Replace(CommandText, @"GETDATE\(\s*\)", "datetime('now','localtime')", RegexOptions.IgnoreCase);
+            sql = Regex.Replace(sql, @"'(True|False)'", m => Bit(m.Groups[1].Value).ToString(), RegexOptions.IgnoreCase);
             SqliteCommand cmd = new SqliteCommand(sql, connection.Inner);
             foreach (SqlCeParameter p in parameters)
-                cmd.Parameters.Add(new SqliteParameter(p.ParameterName, p.Value ?? DBNull.Value));
+            {
+                string text = p.Value as string;
+                object value = text != null && Regex.IsMatch(text, "^(True|False)$", RegexOptions.IgnoreCase) ? Bit(text) : p.Value;
+                cmd.Parameters.Add(new SqliteParameter(p.ParameterName, value ?? DBNull.Value));
+            }
             return cmd;
+        }
+
+        private static int Bit(string text)
+        {
+            return bool.Parse(text) ? 1 : 0;
         }
 
         public int ExecuteNonQuery()
