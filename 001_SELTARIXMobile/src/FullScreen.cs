@@ -2,18 +2,18 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Pantalla completa para los formularios. En el dispositivo esto ocultaba la barra de tareas y el
-/// botón del teclado (FullScreenFlags); aquí el formulario se maximiza sin borde.
+/// botón del teclado (FullScreenFlags); aquí el formulario cubre la pantalla, sin borde.
 /// </summary>
 public static class FullScreen
 {
     public static void StartFullScreen(Form form)
     {
         form.FormBorderStyle = FormBorderStyle.None;
-        form.WindowState = FormWindowState.Maximized;
+        form.Bounds = Screen.FromControl(form).Bounds;
     }
 
     public static void StopFullScreen(Form form)
     {
-        form.WindowState = FormWindowState.Normal;
+        form.FormBorderStyle = FormBorderStyle.Sizable;
     }
 }

@@ -61,13 +61,14 @@ namespace SELTARIX.Mobile
             FullScreen.StartFullScreen(this);
             this.mobileToolBar1.FormType = MobileToolBar.FormTypes.Principal;
             this.mobileToolBar1.InitData(ref this.database, ref this.config);
+            this.mobileToolBar1.ShowBtnEditGroup = false;
+            this.mobileToolBar1.ShowBtnRowScrollGroup = false;
             this.mobileToolBar1.ShowBtnConfig = true;
             this.mobileToolBar1.ShowBtnSync = true;
             this.mobileToolBar1.ShowBtnPrecio = true;
             this.mobileToolBar1.ShowBtnCalc = true;
             this.mobileToolBar1.ShowBtnMinimize = true;
             this.mobileToolBar1.ShowBtnClose = true;
-            this.mobileToolBar1.ShowBtnWebService = true;
         }
 
         private void mobileToolBar1_ButtonConfigClick(object sender, ButtonClickedEventArgs e)

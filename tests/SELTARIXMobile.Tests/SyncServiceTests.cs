@@ -1,60 +1,17 @@
-extern alias servidor;
 using System;
 using System.Data;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Windows.Forms;
 using SELTARIX.Mobile.AutoUpdate;
 using Xunit;
-using Servidor = servidor::SELTARIX.Mobile.SyncServer.Servidor;
 
 namespace SELTARIX.Mobile.Tests
 {
-    /// <summary>
-    /// The web-service client, Comprimir and Updater against the server stand-in on a free port,
-    /// reached as the start command reaches it: the server names of the code through a proxy on
-    /// this machine (what http_proxy=http://127.0.0.1:PORT does).
-    /// </summary>
-    public class SyncServiceTests : IDisposable
+    /// <summary>The web-service client, Comprimir and Updater against the server stand-in.</summary>
+    public class SyncServiceTests : ConServidor
     {
-        private readonly string carpeta;
-        private readonly Servidor servidor;
-        private readonly IWebProxy proxyAnterior = WebRequest.DefaultWebProxy;
         private readonly SyncService.SyncService svc = new SyncService.SyncService();
-
-        public SyncServiceTests()
-        {
-            carpeta = Path.Combine(Path.GetTempPath(), "syncserver" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(Path.Combine(carpeta, "mobileupdate"));
-            File.Copy(Path.Combine(carpetaDe(typeof(Servidor).Assembly), "Datos.xml"), Path.Combine(carpeta, "Datos.xml"));
-            int puerto = puertoLibre();
-            servidor = new Servidor(puerto, carpeta);
-            servidor.Iniciar();
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + puerto + "/");
-        }
-
-        public void Dispose()
-        {
-            WebRequest.DefaultWebProxy = proxyAnterior;
-            servidor.Detener();
-            Directory.Delete(carpeta, true);
-        }
-
-        private static int puertoLibre()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int puerto = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return puerto;
-        }
-
-        private static string carpetaDe(Assembly a)
-        {
-            return Path.GetDirectoryName(new Uri(a.GetName().CodeBase).LocalPath);
-        }
 
         [Fact]
         public void ServiceAliveMobileAndGetDateTimeAnswer()
@@ -66,7 +23,7 @@ namespace SELTARIX.Mobile.Tests
         [Fact]
         public void ServerDownMakesTheCallThrow()
         {
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + puertoLibre() + "/");
+            ServidorCaido();
             Assert.ThrowsAny<WebException>(() => svc.ServiceAliveMobile("u", "p"));
         }
 
@@ -146,28 +103,14 @@ namespace SELTARIX.Mobile.Tests
         {
             File.WriteAllText(Path.Combine(carpeta, "mobileupdate", "update.xml"),
                 "<Actualizacion><Version>" + version + "</Version><Archivo>Prueba.exe</Archivo></Actualizacion>");
-            bool mensaje = false;
-            Timer timer = new Timer();
-            timer.Interval = 200;
-            timer.Tick += delegate
-            {
-                foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
-                {
-                    mensaje = true;
-                    f.Close();
-                }
-            };
-            timer.Start();
-            new Updater("http://updates.example/sync/mobileupdate/update.xml").CheckForNewVersion();
-            timer.Dispose();
-            return mensaje;
+            return Mensajes<System.Windows.Forms.Form>(() => new Updater("http://updates.example/sync/mobileupdate/update.xml").CheckForNewVersion()).Count > 0;
         }
 
         [Fact]
         public void UpdaterFetchesANewerVersionIntoTheProgramFolderAndTellsTheUser()
         {
             Assembly programa = Assembly.GetEntryAssembly() ?? typeof(Updater).Assembly;
-            string destino = Path.Combine(carpetaDe(programa), "Prueba.exe");
+            string destino = Path.Combine(CarpetaDe(programa), "Prueba.exe");
             File.WriteAllText(Path.Combine(carpeta, "mobileupdate", "Prueba.exe"), "version nueva");
             try
             {
@@ -186,9 +129,9 @@ namespace SELTARIX.Mobile.Tests
             Assembly programa = Assembly.GetEntryAssembly() ?? typeof(Updater).Assembly;
             File.WriteAllText(Path.Combine(carpeta, "mobileupdate", "Prueba.exe"), "version nueva");
             Assert.False(actualizar(programa.GetName().Version.ToString()));
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + puertoLibre() + "/");
+            ServidorCaido();
             Assert.False(actualizar("99.0"));
-            Assert.False(File.Exists(Path.Combine(carpetaDe(programa), "Prueba.exe")));
+            Assert.False(File.Exists(Path.Combine(CarpetaDe(programa), "Prueba.exe")));
         }
     }
 }
