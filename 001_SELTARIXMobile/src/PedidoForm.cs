@@ -391,6 +391,22 @@ namespace SELTARIX.Mobile
                 this.refreshItemsListView();
             }
         }
+
+        /// <summary>
+        /// Opens the tree picker on the active order, as btnAddItems opens the list picker. It
+        /// writes into the same DataTable, so the item list is rebuilt when it closes.
+        /// </summary>
+        private void btnEditItems_ButtonClick(object sender, SELTARIX.Mobile.Controls.Buttons.ButtonBaseClickedEventArgs e)
+        {
+            ProductosFormTree arbol = new ProductosFormTree();
+            arbol.LoadDataBaseReference(ref database, ref config);
+            arbol.PedidoItem = this.mobileToolBar1.TableItems;
+            arbol.PedidoNumero = Convert.ToInt32(this.lblPedido.Data.ToString().Trim());
+            arbol.PedidoID = Convert.ToInt32(this.mobileToolBar1.ActiveRecord["PedidoID"].ToString());
+            arbol.ShowDialog();
+            arbol.Dispose();
+            this.refreshItemsListView();
+        }
         /// <summary>
         /// The total is summed from the ListView rather than the DataTable. It must run after
         /// refreshItemsListView has filled the list, or the sum will be stale.
@@ -845,6 +861,7 @@ namespace SELTARIX.Mobile
             this.btnEditItems.Name = "btnEditItems";
             this.btnEditItems.Size = new System.Drawing.Size(26, 20);
             this.btnEditItems.TabIndex = 29;
+            this.btnEditItems.ButtonClick += new SELTARIX.Mobile.Controls.Buttons.ButtonBase.ButtonClickEventhandler(this.btnEditItems_ButtonClick);
             // 
             // btnDeleteItems
             // 
