@@ -29,6 +29,7 @@ namespace SELTARIX.Mobile
             this.mobileToolBar1.ButtonConfigClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonConfigClickedEventhandler(this.mobileToolBar1_ButtonConfigClick);
             this.mobileToolBar1.ButtonCloseClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonCloseClickedEventhandler(this.mobileToolBar1_ButtonCloseClick);
             this.mobileToolBar1.ButtonMinimizeClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonMinimizeClickedEventhandler(this.mobileToolBar1_ButtonMinimizeClick);
+            this.mobileToolBar1.ButtonSyncClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonSyncClickedEventhandler(this.mobileToolBar1_ButtonSyncClick);
             // 
             // Mainform
             // 
@@ -54,6 +55,7 @@ namespace SELTARIX.Mobile
             this.config = new MobileConfig(this.database);
             this.config.ScreenWidth = Screen.PrimaryScreen.Bounds.Width;
             this.config.ScreenHeight = Screen.PrimaryScreen.Bounds.Height;
+            this.config.SyncReady += new MobileConfig.SyncReadyEventhandler(this.config_SyncReady);
         }
 
         private void Mainform_Load(object sender, EventArgs e)
@@ -67,12 +69,28 @@ namespace SELTARIX.Mobile
             this.mobileToolBar1.ShowBtnCalc = true;
             this.mobileToolBar1.ShowBtnMinimize = true;
             this.mobileToolBar1.ShowBtnClose = true;
-            this.mobileToolBar1.ShowBtnWebService = true;
         }
 
         private void mobileToolBar1_ButtonConfigClick(object sender, ButtonClickedEventArgs e)
         {
             ConfigForm.DefInstance.VDShow(ref this.database, ref this.config);
+        }
+
+        private void mobileToolBar1_ButtonSyncClick(object sender, ButtonClickedEventArgs e)
+        {
+            SyncForm.DefInstance.VDShow(ref this.database, ref this.config);
+        }
+
+        /// <summary>
+        /// Tras sincronizar, las pantallas abiertas recargan lo que leyeron de la base.
+        /// </summary>
+        private void config_SyncReady(object sender, SyncReadyEventArgs e)
+        {
+            foreach (Form f in Application.OpenForms)
+            {
+                if (f is PedidoForm)
+                    ((PedidoForm)f).RefrescarProductos();
+            }
         }
 
         private void mobileToolBar1_ButtonMinimizeClick(object sender, ButtonClickedEventArgs e)

@@ -66,7 +66,7 @@ namespace SELTARIX.Mobile
             string zipname = String.Empty;
             // Temporary files go in the folder of the running assembly's CodeBase, not a system
             // temp folder.
-            zipname = System.IO.Path.GetDirectoryName(GetType().Assembly.GetName().CodeBase);
+            zipname = System.IO.Path.GetDirectoryName(new Uri(GetType().Assembly.GetName().CodeBase).LocalPath);
             return zipname;
         }
 

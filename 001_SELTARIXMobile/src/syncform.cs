@@ -375,7 +375,7 @@ namespace SELTARIX.Mobile
             this.Name = "SyncForm";
             this.Text = "SELTARIX Mobile";
             this.Load += new System.EventHandler(this.SyncForm_Load);
-            this.GotFocus += new System.EventHandler(this.SyncForm_GotFocus);
+            this.Shown += new System.EventHandler(this.SyncForm_GotFocus);
             this.ResumeLayout(false);
 
         }
@@ -550,7 +550,7 @@ namespace SELTARIX.Mobile
 
             this.btnReenviarPrevio.Enabled = false;
 
-            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string path = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(path);
 
             // Every file in the program folder whose name contains "tmp" is deleted, in any
@@ -856,8 +856,8 @@ namespace SELTARIX.Mobile
         }
 
         /// <summary>
-        /// The web service button is shown only after the form first gets focus, while the
-        /// constructor hides it.
+        /// The web service button is shown only once the form is first shown (Shown: Mono raises no
+        /// GotFocus for a form with controls), while the constructor hides it.
         /// </summary>
         private void SyncForm_GotFocus(object sender, System.EventArgs e)
         {
@@ -915,7 +915,7 @@ namespace SELTARIX.Mobile
 
         private void fillCbo()
         {
-            string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+            string path = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
             System.IO.DirectoryInfo di = new System.IO.DirectoryInfo(path);
 
             System.IO.FileInfo[] files = di.GetFiles();
@@ -945,7 +945,7 @@ namespace SELTARIX.Mobile
         {
             if (this.cboReenviar.SelectedItem != null)
             {
-                string path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+                string path = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
                 string change = "\\" + this.cboReenviar.SelectedItem.ToString().Trim();
                 string pathFinal = path + change;
                 // The XML path is the backup path with every "VDZ" replaced, so a folder name
