@@ -19,6 +19,7 @@ namespace SELTARIX.Mobile.Tests
         protected readonly string carpeta;
         protected readonly Servidor servidor;
         private readonly IWebProxy proxyAnterior = WebRequest.DefaultWebProxy;
+        protected readonly IWebProxy proxyServidor;
 
         protected ConServidor()
         {
@@ -28,10 +29,11 @@ namespace SELTARIX.Mobile.Tests
             int puerto = puertoLibre();
             servidor = new Servidor(puerto, carpeta);
             servidor.Iniciar();
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + puerto + "/");
+            proxyServidor = new WebProxy("http://127.0.0.1:" + puerto + "/");
+            WebRequest.DefaultWebProxy = proxyServidor;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             WebRequest.DefaultWebProxy = proxyAnterior;
             servidor.Detener();
@@ -59,7 +61,7 @@ namespace SELTARIX.Mobile.Tests
         }
 
         /// <summary>
-        /// Runs accion, answering every window of type T it opens (a message) by closing it;
+        /// Runs accion, answering every modal window of type T it opens (a message) by closing it;
         /// returns the text of each one's label, or its title where it has none.
         /// </summary>
         internal static List<string> Mensajes<T>(Action accion) where T : Form
@@ -71,7 +73,7 @@ namespace SELTARIX.Mobile.Tests
             {
                 foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
                 {
-                    if (!(f is T) || !f.Visible) continue;
+                    if (!(f is T) || !f.Modal) continue;
                     string texto = f.Text;
                     foreach (Control c in f.Controls) if (c is Label) texto = c.Text;
                     textos.Add(texto);

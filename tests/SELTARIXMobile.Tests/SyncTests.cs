@@ -1,16 +1,13 @@
-extern alias servidor;
 using System;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using SELTARIX.Mobile.Controls.Buttons;
 using SELTARIX.Mobile.Users;
 using Xunit;
-using Servidor = servidor::SELTARIX.Mobile.SyncServer.Servidor;
 
 namespace SELTARIX.Mobile.Tests
 {
@@ -19,24 +16,10 @@ namespace SELTARIX.Mobile.Tests
     /// send the orders and load the catalogue from the server stand-in (reached through a proxy, as
     /// http_proxy does), or resend a backup.
     /// </summary>
-    public class SyncTests : IDisposable
+    public class SyncTests : ConServidor
     {
-        private readonly string carpeta;
-        private readonly Servidor servidor;
-        private readonly IWebProxy proxyAnterior = WebRequest.DefaultWebProxy;
-        private readonly IWebProxy proxyServidor;
-
         public SyncTests()
         {
-            carpeta = Path.Combine(Path.GetTempPath(), "syncserver" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(carpeta);
-            File.Copy(Path.Combine(Path.GetDirectoryName(new Uri(typeof(Servidor).Assembly.GetName().CodeBase).LocalPath), "Datos.xml"), Path.Combine(carpeta, "Datos.xml"));
-            int puerto = puertoLibre();
-            servidor = new Servidor(puerto, carpeta);
-            servidor.Iniciar();
-            proxyServidor = new WebProxy("http://127.0.0.1:" + puerto + "/");
-            WebRequest.DefaultWebProxy = proxyServidor;
-
             // A device set up for seller 1, with an empty database.
             File.Delete(Path.Combine(DataTests.ProgramFolder, "VDConfig.xml"));
             MobileConfig cfg = new MobileConfig(new VDMobileDataBase());
@@ -48,13 +31,11 @@ namespace SELTARIX.Mobile.Tests
             borrarBackups();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
                 f.Close();
-            WebRequest.DefaultWebProxy = proxyAnterior;
-            servidor.Detener();
-            Directory.Delete(carpeta, true);
+            base.Dispose();
             borrarBackups();
         }
 
@@ -62,20 +43,6 @@ namespace SELTARIX.Mobile.Tests
         {
             foreach (string f in Directory.GetFiles(DataTests.ProgramFolder, "BACKUP*"))
                 File.Delete(f);
-        }
-
-        private static int puertoLibre()
-        {
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int puerto = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return puerto;
-        }
-
-        private static T campo<T>(object o, string nombre)
-        {
-            return (T)o.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         private static int contar(string tabla)
@@ -128,11 +95,11 @@ namespace SELTARIX.Mobile.Tests
         {
             Mainform main = new Mainform("");
             main.Show();
-            MobileToolBar barra = campo<MobileToolBar>(main, "mobileToolBar1");
+            MobileToolBar barra = ConfigTests.Campo<MobileToolBar>(main, "mobileToolBar1");
             typeof(MobileToolBar).GetMethod("buttonSync1_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(barra, new object[] { null, null });
             SyncForm sync = SyncForm.DefInstance;
             Assert.True(sync.Visible);
-            for (int i = 0; i < 50 && !campo<MobileToolBar>(sync, "mobileToolBar1").ShowBtnWebService; i++)
+            for (int i = 0; i < 50 && !ConfigTests.Campo<MobileToolBar>(sync, "mobileToolBar1").ShowBtnWebService; i++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
@@ -143,24 +110,7 @@ namespace SELTARIX.Mobile.Tests
         /// <summary>Clicks button, closing the message boxes it shows; returns their count.</summary>
         private static int pulsar(Button boton)
         {
-            int mensajes = 0;
-            Timer timer = new Timer();
-            timer.Interval = 200;
-            timer.Tick += delegate
-            {
-                foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
-                {
-                    if (f.Modal)
-                    {
-                        mensajes++;
-                        f.Close();
-                    }
-                }
-            };
-            timer.Start();
-            boton.PerformClick();
-            timer.Dispose();
-            return mensajes;
+            return Mensajes<Form>(() => boton.PerformClick()).Count;
         }
 
         [Fact]
@@ -168,13 +118,13 @@ namespace SELTARIX.Mobile.Tests
         {
             tomarPedidos();
             SyncForm sync = abrirSync();
-            Button sincronizar = campo<Button>(sync, "btnProcesarImportacion");
+            Button sincronizar = ConfigTests.Campo<Button>(sync, "btnProcesarImportacion");
             Assert.True(sincronizar.Enabled);
 
             pulsar(sincronizar);
 
-            Assert.Equal("Enviado", campo<Label>(sync, "lblPaso3").Text);
-            Assert.Equal("Listo!", campo<Label>(sync, "lblPaso10").Text);
+            Assert.Equal("Enviado", ConfigTests.Campo<Label>(sync, "lblPaso3").Text);
+            Assert.Equal("Listo!", ConfigTests.Campo<Label>(sync, "lblPaso10").Text);
             DataSet recibidos = pedidosRecibidos();
             Assert.Equal(new[] { 121, 122 }, Array.ConvertAll(recibidos.Tables["Pedido"].Select("", "Numero"), r => (int)r["Numero"]));
             Assert.Equal(3, recibidos.Tables["PedidoItem"].Rows.Count);
@@ -189,10 +139,10 @@ namespace SELTARIX.Mobile.Tests
         public void WithNoOrdersTheSyncGoesStraightToTheImport()
         {
             SyncForm sync = abrirSync();
-            pulsar(campo<Button>(sync, "btnProcesarImportacion"));
+            pulsar(ConfigTests.Campo<Button>(sync, "btnProcesarImportacion"));
 
-            Assert.Equal("Sin pedidos", campo<Label>(sync, "lblPaso3").Text);
-            Assert.Equal("Listo!", campo<Label>(sync, "lblPaso10").Text);
+            Assert.Equal("Sin pedidos", ConfigTests.Campo<Label>(sync, "lblPaso3").Text);
+            Assert.Equal("Listo!", ConfigTests.Campo<Label>(sync, "lblPaso10").Text);
             Assert.False(File.Exists(servidor.ArchivoPedidos));
             Assert.Empty(Directory.GetFiles(DataTests.ProgramFolder, "BACKUP*"));
             Assert.Equal(8, contar("Producto"));
@@ -202,9 +152,9 @@ namespace SELTARIX.Mobile.Tests
         public void WithTheServerDownNothingIsSentOrDeleted()
         {
             tomarPedidos();
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + puertoLibre() + "/");
+            ServidorCaido();
             SyncForm sync = abrirSync();
-            Button sincronizar = campo<Button>(sync, "btnProcesarImportacion");
+            Button sincronizar = ConfigTests.Campo<Button>(sync, "btnProcesarImportacion");
             Assert.False(sincronizar.Enabled);
 
             pulsar(sincronizar);
@@ -218,7 +168,7 @@ namespace SELTARIX.Mobile.Tests
         public void ASendThatFailsKeepsTheOrdersAndABackupThatReenviarSendsAgain()
         {
             tomarPedidos();
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + puertoLibre() + "/");
+            ServidorCaido();
             VDMobileDataBase db = new VDMobileDataBase();
             db.Open();
             MobileConfig cfg = new MobileConfig(db);
@@ -234,14 +184,14 @@ namespace SELTARIX.Mobile.Tests
 
             WebRequest.DefaultWebProxy = proxyServidor;
             SyncForm sync = abrirSync();
-            pulsar(campo<Button>(sync, "btnReenviarPrevio"));
-            ComboBox lista = campo<ComboBox>(sync, "cboReenviar");
+            pulsar(ConfigTests.Campo<Button>(sync, "btnReenviarPrevio"));
+            ComboBox lista = ConfigTests.Campo<ComboBox>(sync, "cboReenviar");
             Assert.Equal(new object[] { backup }, new System.Collections.ArrayList(lista.Items).ToArray());
             lista.SelectedIndex = 0;
             DateTime fecha = DateTime.ParseExact(backup.Substring(6, 12), "yyyyMMddHHmm", null);
-            Assert.Equal("2 pedidos del " + fecha.ToString("dd/MM/yyyy HH:mm", System.Globalization.CultureInfo.InvariantCulture) + " Hs.", campo<Label>(sync, "lblPedidos").Text);
+            Assert.Equal("2 pedidos del " + fecha.ToString("dd/MM/yyyy HH:mm", System.Globalization.CultureInfo.InvariantCulture) + " Hs.", ConfigTests.Campo<Label>(sync, "lblPedidos").Text);
 
-            Assert.Equal(1, pulsar(campo<Button>(sync, "btnReenviar")));
+            Assert.Equal(1, pulsar(ConfigTests.Campo<Button>(sync, "btnReenviar")));
 
             Assert.Equal(2, pedidosRecibidos().Tables["Pedido"].Rows.Count);
             Assert.Equal(3, pedidosRecibidos().Tables["PedidoItem"].Rows.Count);
