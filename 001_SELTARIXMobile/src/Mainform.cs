@@ -29,6 +29,7 @@ namespace SELTARIX.Mobile
             this.mobileToolBar1.ButtonConfigClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonConfigClickedEventhandler(this.mobileToolBar1_ButtonConfigClick);
             this.mobileToolBar1.ButtonCloseClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonCloseClickedEventhandler(this.mobileToolBar1_ButtonCloseClick);
             this.mobileToolBar1.ButtonMinimizeClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonMinimizeClickedEventhandler(this.mobileToolBar1_ButtonMinimizeClick);
+            this.mobileToolBar1.ButtonPrecioClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonPrecioClickedEventhandler(this.mobileToolBar1_ButtonPrecioClick);
             // 
             // Mainform
             // 
@@ -73,6 +74,11 @@ namespace SELTARIX.Mobile
         private void mobileToolBar1_ButtonConfigClick(object sender, ButtonClickedEventArgs e)
         {
             ConfigForm.DefInstance.VDShow(ref this.database, ref this.config);
+        }
+
+        private void mobileToolBar1_ButtonPrecioClick(object sender, ButtonClickedEventArgs e)
+        {
+            PreciosForm.DefInstance.VDShow(ref this.database, ref this.config);
         }
 
         private void mobileToolBar1_ButtonMinimizeClick(object sender, ButtonClickedEventArgs e)

@@ -35,6 +35,7 @@ namespace SELTARIX.Mobile
             this.priceDisplayUnit = new SELTARIX.Mobile.PriceDisplay();
             this.btnUnidad = new System.Windows.Forms.Button();
             this.btnCaja = new System.Windows.Forms.Button();
+            this.buttonNoExist1 = new SELTARIX.Mobile.Controls.Buttons.Button26x21();
             this.SuspendLayout();
             // 
             // lblDisplayBox
@@ -92,11 +93,21 @@ namespace SELTARIX.Mobile
             this.btnCaja.Text = "C";
             this.btnCaja.Click += new System.EventHandler(this.btnCaja_Click);
             // 
+            // buttonNoExist1
+            // 
+            this.buttonNoExist1.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Agregar;
+            this.buttonNoExist1.Location = new System.Drawing.Point(204, 0);
+            this.buttonNoExist1.Name = "buttonNoExist1";
+            this.buttonNoExist1.TabIndex = 12;
+            this.buttonNoExist1.Visible = false;
+            this.buttonNoExist1.ButtonClick += new SELTARIX.Mobile.Controls.Buttons.ButtonBase.ButtonClickEventhandler(this.buttonNoExist1_ButtonClick);
+            // 
             // PrecioUserControl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.buttonNoExist1);
             this.Controls.Add(this.btnCaja);
             this.Controls.Add(this.btnUnidad);
             this.Controls.Add(this.priceDisplayBox);
@@ -120,5 +131,6 @@ namespace SELTARIX.Mobile
         private SELTARIX.Mobile.PriceDisplay priceDisplayBox;
         private System.Windows.Forms.Button btnUnidad;
         private System.Windows.Forms.Button btnCaja;
+        private SELTARIX.Mobile.Controls.Buttons.Button26x21 buttonNoExist1;
     }
 }

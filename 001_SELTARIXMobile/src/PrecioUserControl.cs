@@ -59,6 +59,7 @@ namespace SELTARIX.Mobile
             set
             {
                 visiblenoexiste = value;
+                buttonNoExist1.Visible = visiblenoexiste;
             }
         }
 
@@ -90,8 +91,8 @@ namespace SELTARIX.Mobile
         }
 
         /// <summary>
-        /// A blank value is stored as "0". The refresh reads registroActual, so set RegistroActual
-        /// first.
+        /// A blank value is stored as "0". A value that is not a number, or no RegistroActual yet,
+        /// leaves the display as it was.
         /// </summary>
         public string Bonificacion
         {
@@ -112,7 +113,6 @@ namespace SELTARIX.Mobile
                 {
                     
                 }
-                this.loadControles();
             }
         }
         
@@ -172,6 +172,7 @@ namespace SELTARIX.Mobile
         {
             this.lblDisplayBox.Visible=true;
             this.lblDisplayUnit.Visible=true;
+            this.VisibleNoExiste=false;
             if(this.lista==ListType.General)
             { recargoLista= 0; }
             if(this.lista==ListType.Lista1)
@@ -275,13 +276,15 @@ namespace SELTARIX.Mobile
         }
 
         /// <summary>
-        /// Hides the labels and clears the code, but the price displays keep their last values.
+        /// Hides the labels, clears the code and shows the not-exist button, but the price displays
+        /// keep their last values.
         /// </summary>
         private void setNoExisteValues()
         {
             this.lblDisplayBox.Visible=false;
             this.lblDisplayUnit.Visible=false;
             this.lblCodigo.Text="";
+            this.VisibleNoExiste=true;
 
         }
 

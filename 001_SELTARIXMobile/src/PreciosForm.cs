@@ -24,6 +24,7 @@ namespace SELTARIX.Mobile
         private MostrarProductoUserControl mostrarProductoUserControl1;
         private SELTARIX.Mobile.Controls.Buttons.MobileToolBar mobileToolBar1;
         private SELTARIX.Mobile.Controls.Buttons.Button26x21 buttonBuscar;
+        private SELTARIX.Mobile.Controls.Buttons.ButtonWindowSave buttonBigSave1;
 
         private static PreciosForm m_FormDefInstance;
 
@@ -85,6 +86,7 @@ namespace SELTARIX.Mobile
             this.precioUserControl2 = new PrecioUserControl();
             this.tabCodigo = new System.Windows.Forms.TabPage();
             this.mostrarProductoUserControl1 = new MostrarProductoUserControl();
+            this.buttonBigSave1 = new SELTARIX.Mobile.Controls.Buttons.ButtonWindowSave();
             this.txtBarra = new System.Windows.Forms.TextBox();
             this.txtDescripcion = new System.Windows.Forms.TextBox();
             this.buttonBuscar = new SELTARIX.Mobile.Controls.Buttons.Button26x21();
@@ -162,6 +164,7 @@ namespace SELTARIX.Mobile
             // 
             this.tabCodigo.BackColor = System.Drawing.Color.White;
             this.tabCodigo.Controls.Add(this.mostrarProductoUserControl1);
+            this.tabCodigo.Controls.Add(this.buttonBigSave1);
             this.tabCodigo.Location = new System.Drawing.Point(4, 25);
             this.tabCodigo.Name = "tabCodigo";
             this.tabCodigo.Size = new System.Drawing.Size(230, 187);
@@ -173,6 +176,13 @@ namespace SELTARIX.Mobile
             this.mostrarProductoUserControl1.Name = "mostrarProductoUserControl1";
             this.mostrarProductoUserControl1.Size = new System.Drawing.Size(224, 85);
             this.mostrarProductoUserControl1.TabIndex = 5;
+            // 
+            // buttonBigSave1
+            // 
+            this.buttonBigSave1.Location = new System.Drawing.Point(3, 148);
+            this.buttonBigSave1.Name = "buttonBigSave1";
+            this.buttonBigSave1.TabIndex = 6;
+            this.buttonBigSave1.ButtonClick += new SELTARIX.Mobile.Controls.Buttons.ButtonBase.ButtonClickEventhandler(this.buttonBigSave1_ButtonClick);
             // 
             // txtBarra
             // 
@@ -318,8 +328,8 @@ namespace SELTARIX.Mobile
                 //Buscar el codigo dentro de la tabla ProductoCodigoBarra :OK
 
                 string sqlQuery = "";
-                sqlQuery = "SELECT ProductoID, CodigoBarra FROM ProductoCodigoBarras " +
-                    "WHERE LTRIM(RTRIM(ProductoCodigoBarras.CodigoBarra)) = @CodigoBarra";
+                sqlQuery = "SELECT ProductoID, Codigo FROM ProductoCodigoBarra " +
+                    "WHERE LTRIM(RTRIM(ProductoCodigoBarra.Codigo)) = @CodigoBarra";
                 SqlCeCommand sqlCmd = new SqlCeCommand(sqlQuery, this.vdDatabase.Connection);
                 sqlCmd.Parameters.AddWithValue("@CodigoBarra", barCode.Trim());
                 // ExecuteScalar returns the first column of the first row, so only the ProductoID
@@ -356,9 +366,8 @@ namespace SELTARIX.Mobile
                     encontro = false;
 
                     sqlQuery = "";
-                    sqlQuery = "SELECT Producto.ProductoID, Producto.Descripcionlarga, Producto.Unidades, " +
+                    sqlQuery = "SELECT Producto.ProductoID, Producto.Descripcionlarga, Producto.UnidadesCaja, " +
                     " Producto.MarcaID, Producto.Ubicacion, Producto.CodigoFabrica, Producto.ProveedorID, " +
-                    " Producto.PrecioFinalBulto, Producto.Lista1, Producto.Lista2, Producto.Lista3, " +
                     " Producto.VentaPorUnidad FROM Producto WHERE Producto.ProductoID = " +
                     ProductoID.Trim();
 
@@ -375,9 +384,8 @@ namespace SELTARIX.Mobile
                         ProductoID = dtBuscar.Rows[0]["ProductoID"].ToString();
 
                         encontro_row = dtBuscar.Rows[0];                    
-                        // The barcode path reads Unidades, while the other two paths read
-                        // UnidadesCaja. The description shows as "text (12u)".
-                        txtDescripcion.Text = dtBuscar.Rows[0]["DescripcionLarga"].ToString().Trim() + " (" + dtBuscar.Rows[0]["Unidades"].ToString().Trim() + "u)";
+                        // The description shows as "text (12u)".
+                        txtDescripcion.Text = dtBuscar.Rows[0]["DescripcionLarga"].ToString().Trim() + " (" + dtBuscar.Rows[0]["UnidadesCaja"].ToString().Trim() + "u)";
                     }
                 }
             }

@@ -75,7 +75,7 @@ namespace SELTARIX.Mobile
 
         private void loadimages()
         {
-            // The skin must be RetroRed or PlasticBlue. With any other value no image is assigned
+            // The skin must be PlasticRed or PlasticBlue. With any other value no image is assigned
             // and each box keeps its previous image.
             if (this.colorset == DisplayColorSet.PlasticRed) { digitSS.Image = SELTARIX.Mobile.Properties.Resources.num_s_red; }
             if (this.colorset == DisplayColorSet.PlasticBlue) { digitSS.Image = SELTARIX.Mobile.Properties.Resources.num_s_blue; }

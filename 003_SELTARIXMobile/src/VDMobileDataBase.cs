@@ -83,6 +83,7 @@ namespace SELTARIX.Mobile
                 this.crearTablaLocalidad(conn);
                 this.crearTablaNovedad(conn);
                 this.crearTablaProductoStock(conn);
+                this.crearTablaNuevosCodigos(conn);
                 conn.Close();
                 conn.Dispose();
            }
@@ -399,6 +400,14 @@ namespace SELTARIX.Mobile
                 "StockMinimo int NOT NULL," +                                
                 "StockSugerido  int NOT NULL,"+
                 "StockEntrante   int NOT NULL)";
+            SqlCeCommand cmd = new SqlCeCommand(sql, conn);
+            cmd.ExecuteNonQuery();
+        }
+        private void crearTablaNuevosCodigos(SqlCeConnection conn)
+        {
+            string sql = @"CREATE TABLE NuevosCodigos (
+                                ProductoID             int NOT NULL, 
+                                CodigoBarra  nchar(20) NOT NULL )";
             SqlCeCommand cmd = new SqlCeCommand(sql, conn);
             cmd.ExecuteNonQuery();
         }

@@ -32,7 +32,7 @@ namespace SELTARIX.Mobile.Tests
             foreach (string table in new[] { "Producto", "ProductoMarca", "ProductoListaPrecioItem", "ProductoListaPrecio",
                 "ProductoDescuento", "ProductoFamilia", "ProductoCodigoBarra", "Combo", "ComboItem", "Cliente", "ClienteDatos",
                 "ClienteListaPrecio", "Cobro", "CobroItem", "CobroInstrumento", "CobroInstrumentoTipo", "Banco", "Pedido",
-                "PedidoItem", "Venta", "VentaItem", "Pais", "Provincia", "Localidad", "Novedad", "ProductoStock" })
+                "PedidoItem", "Venta", "VentaItem", "Pais", "Provincia", "Localidad", "Novedad", "ProductoStock", "NuevosCodigos" })
             {
                 db.Buscar(table, "");
                 Assert.NotNull(db.SearchResults);
