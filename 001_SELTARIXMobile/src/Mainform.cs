@@ -30,6 +30,7 @@ namespace SELTARIX.Mobile
             this.mobileToolBar1.ButtonCloseClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonCloseClickedEventhandler(this.mobileToolBar1_ButtonCloseClick);
             this.mobileToolBar1.ButtonMinimizeClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonMinimizeClickedEventhandler(this.mobileToolBar1_ButtonMinimizeClick);
             this.mobileToolBar1.ButtonSyncClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonSyncClickedEventhandler(this.mobileToolBar1_ButtonSyncClick);
+            this.mobileToolBar1.ButtonPrecioClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonPrecioClickedEventhandler(this.mobileToolBar1_ButtonPrecioClick);
             // 
             // Mainform
             // 
@@ -93,6 +94,11 @@ namespace SELTARIX.Mobile
                 if (f is PedidoForm)
                     ((PedidoForm)f).RefrescarProductos();
             }
+        }
+
+        private void mobileToolBar1_ButtonPrecioClick(object sender, ButtonClickedEventArgs e)
+        {
+            PreciosForm.DefInstance.VDShow(ref this.database, ref this.config);
         }
 
         private void mobileToolBar1_ButtonMinimizeClick(object sender, ButtonClickedEventArgs e)
