@@ -12,6 +12,7 @@ namespace SELTARIX.Mobile
     public class Mainform : Form
     {
         private MobileToolBar mobileToolBar1;
+        private SELTARIX.Mobile.Controls.Buttons.Button100x70 buttonPedido;
         private VDMobileDataBase database;
         private MobileConfig config;
         private string pedidoID;
@@ -19,6 +20,7 @@ namespace SELTARIX.Mobile
         private void InitializeComponent()
         {
             this.mobileToolBar1 = new SELTARIX.Mobile.Controls.Buttons.MobileToolBar();
+            this.buttonPedido = new SELTARIX.Mobile.Controls.Buttons.Button100x70();
             this.SuspendLayout();
             // 
             // mobileToolBar1
@@ -30,12 +32,23 @@ namespace SELTARIX.Mobile
             this.mobileToolBar1.ButtonCloseClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonCloseClickedEventhandler(this.mobileToolBar1_ButtonCloseClick);
             this.mobileToolBar1.ButtonMinimizeClick += new SELTARIX.Mobile.Controls.Buttons.MobileToolBar.ButtonMinimizeClickedEventhandler(this.mobileToolBar1_ButtonMinimizeClick);
             // 
+            // buttonPedido
+            // 
+            this.buttonPedido.BackColor = System.Drawing.Color.White;
+            this.buttonPedido.ButtonType = SELTARIX.Mobile.Controls.Buttons.Button100x70Type.Pedido;
+            this.buttonPedido.Location = new System.Drawing.Point(14, 40);
+            this.buttonPedido.Name = "buttonPedido";
+            this.buttonPedido.Size = new System.Drawing.Size(100, 70);
+            this.buttonPedido.TabIndex = 1;
+            this.buttonPedido.ButtonClick += new SELTARIX.Mobile.Controls.Buttons.ButtonBase.ButtonClickEventhandler(this.buttonPedido_ButtonClick);
+            // 
             // Mainform
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.BackColor = System.Drawing.Color.White;
             this.ClientSize = new System.Drawing.Size(240, 294);
+            this.Controls.Add(this.buttonPedido);
             this.Controls.Add(this.mobileToolBar1);
             this.Name = "Mainform";
             this.Text = "SELTARIX Mobile";
@@ -73,6 +86,15 @@ namespace SELTARIX.Mobile
         private void mobileToolBar1_ButtonConfigClick(object sender, ButtonClickedEventArgs e)
         {
             ConfigForm.DefInstance.VDShow(ref this.database, ref this.config);
+        }
+
+        /// <summary>
+        /// InitData hands the database to the order's product picker; VDShow then shows the form.
+        /// </summary>
+        private void buttonPedido_ButtonClick(object sender, ButtonBaseClickedEventArgs e)
+        {
+            PedidoForm.DefInstance.InitData(ref this.database, ref this.config);
+            PedidoForm.DefInstance.VDShow(ref this.database, ref this.config);
         }
 
         private void mobileToolBar1_ButtonMinimizeClick(object sender, ButtonClickedEventArgs e)

@@ -32,6 +32,7 @@ namespace SELTARIX.Mobile
         private SELTARIX.Mobile.Controls.LabelData lblPedido;
         private SELTARIX.Mobile.Controls.Buttons.Button26x21 buttonBuscarCliente;
         private SELTARIX.Mobile.Controls.Buttons.Button26x21 buttonNuevoCliente;
+        private SELTARIX.Mobile.Controls.Buttons.Button26x21 btnVerCliente;
         private SELTARIX.Mobile.Controls.LabelData lblTotal;
         private ListView listItems;
         private SELTARIX.Mobile.Controls.Buttons.Button26x21 btnAddItems;
@@ -108,12 +109,12 @@ namespace SELTARIX.Mobile
 				this.config = cfg;
 			}
 
-			seleccionarProductosForm.LoadDataBaseReference(ref database);
+			seleccionarProductosForm.LoadDataBaseReference(ref database, ref config);
 		}
 
         public void RefrescarProductos()
         {
-            this.seleccionarProductosForm.LoadDataBaseReference(ref this.database);
+            this.seleccionarProductosForm.LoadDataBaseReference(ref this.database, ref this.config);
         }
         private void initLabels()
         {
@@ -709,6 +710,7 @@ namespace SELTARIX.Mobile
             this.lblPedido = new SELTARIX.Mobile.Controls.LabelData();
             this.buttonBuscarCliente = new SELTARIX.Mobile.Controls.Buttons.Button26x21();
             this.buttonNuevoCliente = new SELTARIX.Mobile.Controls.Buttons.Button26x21();
+            this.btnVerCliente = new SELTARIX.Mobile.Controls.Buttons.Button26x21();
             this.lblTotal = new SELTARIX.Mobile.Controls.LabelData();
             this.listItems = new System.Windows.Forms.ListView();
             this.btnAddItems = new SELTARIX.Mobile.Controls.Buttons.Button26x21();
@@ -796,6 +798,16 @@ namespace SELTARIX.Mobile
             this.buttonNuevoCliente.Size = new System.Drawing.Size(26, 21);
             this.buttonNuevoCliente.TabIndex = 11;
             this.buttonNuevoCliente.ButtonClick += new SELTARIX.Mobile.Controls.Buttons.ButtonBase.ButtonClickEventhandler(this.buttonNuevoCliente_ButtonClick);
+            // 
+            // btnVerCliente
+            // 
+            this.btnVerCliente.BackColor = System.Drawing.Color.White;
+            this.btnVerCliente.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonButton26x21Type.Lista;
+            this.btnVerCliente.Location = new System.Drawing.Point(104, 28);
+            this.btnVerCliente.Name = "btnVerCliente";
+            this.btnVerCliente.Size = new System.Drawing.Size(26, 21);
+            this.btnVerCliente.TabIndex = 12;
+            this.btnVerCliente.ButtonClick += new SELTARIX.Mobile.Controls.Buttons.ButtonBase.ButtonClickEventhandler(this.btnVerCliente_ButtonClick);
             // 
             // lblTotal
             // 
@@ -908,6 +920,7 @@ namespace SELTARIX.Mobile
             this.Controls.Add(this.btnAddItems);
             this.Controls.Add(this.lblTotal);
             this.Controls.Add(this.buttonNuevoCliente);
+            this.Controls.Add(this.btnVerCliente);
             this.Controls.Add(this.buttonBuscarCliente);
             this.Controls.Add(this.lblPedido);
             this.Controls.Add(this.lblFecha);

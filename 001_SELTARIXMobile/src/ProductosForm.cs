@@ -109,9 +109,10 @@ namespace SELTARIX.Mobile
 		/// Needs the database before anything is queried. It fills the product list and then the
 		/// family combo.
 		/// </summary>
-		public void LoadDataBaseReference(ref VDMobileDataBase db)
+		public void LoadDataBaseReference(ref VDMobileDataBase db, ref MobileConfig cfg)
 		{
 			database = db;
+			config = cfg;
 			fillListViewItems();
             fillCboRubros();
 		}
@@ -645,6 +646,7 @@ WHERE        (Producto.Inhabilitado = 'False') AND (ProductoListaPrecioItem.Prec
             this.listItems.Font = new System.Drawing.Font("Tahoma", 8F, System.Drawing.FontStyle.Regular);
             this.listItems.FullRowSelect = true;
             this.listItems.Location = new System.Drawing.Point(0, 86);
+            this.listItems.MultiSelect = false;
             this.listItems.Name = "listItems";
             this.listItems.Size = new System.Drawing.Size(238, 128);
             this.listItems.TabIndex = 7;

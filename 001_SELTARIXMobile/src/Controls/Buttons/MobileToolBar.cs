@@ -1341,6 +1341,8 @@ namespace SELTARIX.Mobile.Controls.Buttons
                     table.Rows.Add(rownew);
 
                     activeRecord = rownew;
+                    // Indice del registro activo
+                    activeRecordIndex = table.Rows.Count - 1;
                     activeRowChanged();
                 }
                 
