@@ -399,6 +399,7 @@ namespace SELTARIX.Mobile
         private void buttonWindowSave1_ButtonClick(object sender, SELTARIX.Mobile.Controls.Buttons.ButtonBaseClickedEventArgs e)
         {
             config.Save();
+            config.Reload();
             FullScreen.StopFullScreen(this);
             this.Close();
         }

@@ -44,6 +44,7 @@ namespace SELTARIX.Mobile.Tests
             form.GetType().GetMethod("buttonWindowSave1_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(form, new object[] { null, null });
             Assert.True(form.IsDisposed);
+            Assert.True(cfg.IsConfigOk);
             MobileConfig again = new MobileConfig(db);
             Assert.Equal("ABC123", again.User.Llave);
             Assert.Equal("Juan Perez", again.User.NombreCompleto);

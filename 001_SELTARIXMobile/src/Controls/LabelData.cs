@@ -25,8 +25,12 @@ namespace SELTARIX.Mobile.Controls
             this.txtData = new TextBox();
             this.cmbData = new ComboBox();
             this.lblLabel.Dock = DockStyle.Top;
-            this.lblLabel.Height = 12;
+            this.lblLabel.Height = 10;
+            this.lblLabel.UseCompatibleTextRendering = true;
             this.lblLabel.Font = new Font(FontFamily.GenericSansSerif, 6F, FontStyle.Regular);
+            this.lblData.Font = new Font(FontFamily.GenericSansSerif, 7F, FontStyle.Regular);
+            this.txtData.Font = this.lblData.Font;
+            this.cmbData.Font = this.lblData.Font;
             this.lblData.Dock = DockStyle.Fill;
             this.txtData.Dock = DockStyle.Fill;
             this.cmbData.Dock = DockStyle.Fill;
