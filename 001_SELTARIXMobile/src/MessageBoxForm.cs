@@ -13,11 +13,9 @@ namespace SELTARIX.Mobile
         private Label lblTexto;
         private Button75x35 btnOk;
         private Button75x35 btnCancel;
-        private MobileConfig config;
 
         public MessageBoxForm(string texto, MessageBoxFormButtons botones, MobileConfig cfg)
         {
-            this.config = cfg;
             this.lblTexto = new Label();
             this.btnOk = new Button75x35(ButtonButton75x35Type.Ok);
             this.btnCancel = new Button75x35(ButtonButton75x35Type.Cancel);

@@ -18,16 +18,11 @@ namespace SELTARIX.Mobile.Tests
             cfg = new MobileConfig(db);
         }
 
-        internal static T Campo<T>(object o, string nombre)
-        {
-            return (T)o.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         /// <summary>Opens the screen as the toolbar's Config button does, types the key and presses R.</summary>
         private string recuperar(ConfigForm form, string llave)
         {
-            Campo<TextBox>(form, "txtLlave").Text = llave;
-            return string.Join("|", Mensajes<MessageBoxForm>(() => Campo<Button>(form, "button1").PerformClick()));
+            Formularios.Campo<TextBox>(form, "txtLlave").Text = llave;
+            return string.Join("|", Mensajes<MessageBoxForm>(() => Formularios.Campo<Button>(form, "button1").PerformClick()));
         }
 
         [Fact]
@@ -36,8 +31,8 @@ namespace SELTARIX.Mobile.Tests
             ConfigForm form = ConfigForm.DefInstance;
             form.VDShow(ref db, ref cfg);
             Assert.Equal("La configuracion se recupero correctamente!", recuperar(form, "abc123"));
-            Assert.Equal("Juan Perez", Campo<TextBox>(form, "txtNombreCompleto").Text);
-            Assert.Equal("0001-00000120", Campo<TextBox>(form, "txtPedido").Text);
+            Assert.Equal("Juan Perez", Formularios.Campo<TextBox>(form, "txtNombreCompleto").Text);
+            Assert.Equal("0001-00000120", Formularios.Campo<TextBox>(form, "txtPedido").Text);
             Assert.Equal(1, cfg.User.VendedorID);
             Assert.Equal(120, cfg.NumeradorPedido);
 
@@ -58,7 +53,7 @@ namespace SELTARIX.Mobile.Tests
             form.VDShow(ref db, ref cfg);
             Assert.Equal("No disponible, o código de usuario incorrecto!", recuperar(form, "NOEXISTE"));
             Assert.Equal("", cfg.User.NombreCompleto);
-            Assert.Equal("", Campo<TextBox>(form, "txtNombreCompleto").Text);
+            Assert.Equal("", Formularios.Campo<TextBox>(form, "txtNombreCompleto").Text);
 
             Assert.Equal("Usuario Inhabilitado!", recuperar(form, "BAJA01"));
             Assert.Equal(0, cfg.User.VendedorID);

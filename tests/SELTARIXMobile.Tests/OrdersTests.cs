@@ -67,35 +67,21 @@ namespace SELTARIX.Mobile.Tests
             return t;
         }
 
-        private static T campo<T>(object o, string nombre)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-                if (f != null) { return (T)f.GetValue(o); }
-            }
-            throw new MissingFieldException(nombre);
-        }
-
         private static string dato(Form f, string nombre)
         {
-            return campo<LabelData>(f, nombre).Data;
+            return Formularios.Campo<LabelData>(f, nombre).Data;
         }
 
         /// <summary>A press on an image button (ButtonBase or a letter key) that is showing and enabled.</summary>
         private static void clic(Control boton)
         {
             Assert.True(boton.Visible && boton.Enabled, boton.Name + " no se puede pulsar");
-            for (Type t = boton.GetType(); ; t = t.BaseType)
-            {
-                MethodInfo m = t.GetMethod("clicked", BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-                if (m != null) { m.Invoke(boton, null); return; }
-            }
+            Formularios.Pulsar(boton);
         }
 
         private static void clic(object form, string boton)
         {
-            clic(campo<Control>(form, boton));
+            clic(Formularios.Campo<Control>(form, boton));
         }
 
         /// <summary>Picks the row with this text, as a double click or Enter on it does.</summary>
@@ -120,7 +106,7 @@ namespace SELTARIX.Mobile.Tests
             if (arriba == null) { return; }
             if (arriba.GetType().Name == "MessageBoxForm")
             {
-                mensajes.Add(arriba is MessageBoxForm ? campo<Label>(arriba, "lblTexto").Text : campo<string>(arriba, "msgbox_text"));
+                mensajes.Add(arriba is MessageBoxForm ? Formularios.Campo<Label>(arriba, "lblTexto").Text : Formularios.Campo<string>(arriba, "msgbox_text"));
                 arriba.DialogResult = DialogResult.Yes;
             }
             else if (respuestas.Count > 0 && respuestas.Peek().Key.IsInstanceOfType(arriba))
@@ -150,7 +136,7 @@ namespace SELTARIX.Mobile.Tests
             clic(main, "buttonPedido");
             pedido = PedidoForm.DefInstance;
             Assert.True(pedido.Visible);
-            barra = campo<MobileToolBar>(pedido, "mobileToolBar1");
+            barra = Formularios.Campo<MobileToolBar>(pedido, "mobileToolBar1");
         }
 
         private void terminar()
@@ -166,7 +152,7 @@ namespace SELTARIX.Mobile.Tests
             clic(barra, "buttonNew1");
             Assert.Equal("42", dato(pedido, "lblPedido"));
 
-            cuando<SearchForm>(f => { campo<TextBox>(f, "txtBuscar").Text = "pepe"; clic(f, "btnBuscar"); clic(f, "buttonWindowSave1"); });
+            cuando<SearchForm>(f => { Formularios.Campo<TextBox>(f, "txtBuscar").Text = "pepe"; clic(f, "btnBuscar"); clic(f, "buttonWindowSave1"); });
             clic(pedido, "buttonBuscarCliente");
             Assert.Equal("ALMACEN DON PEPE", dato(pedido, "lblRazonSocial"));
 
@@ -174,7 +160,7 @@ namespace SELTARIX.Mobile.Tests
             cuando<ProductosForm>(f =>
             {
                 // Enabled products only, with the price of list 1 and the stock (blank with no stock row).
-                ListView lista = campo<ListView>(f, "listItems");
+                ListView lista = Formularios.Campo<ListView>(f, "listItems");
                 Assert.Equal(new[] { "ACEITE GIRASOL", "AGUA MINERAL", "GALLETITAS DULCES" }, new[] { lista.Items[0].SubItems[1].Text, lista.Items[1].SubItems[1].Text, lista.Items[2].SubItems[1].Text });
                 Assert.Equal("120.5", lista.Items[2].SubItems[2].Text);
                 Assert.Equal("40", lista.Items[2].SubItems[3].Text);
@@ -183,20 +169,20 @@ namespace SELTARIX.Mobile.Tests
             });
             cuando<ProductoCantidadForm>(f =>
             {
-                campo<TextBox>(f, "txtCantidad").Text = "3";
-                campo<TextBox>(f, "txtBonificacion").Text = "10";
-                subtotal = campo<Label>(f, "lblSubTotal").Text;
+                Formularios.Campo<TextBox>(f, "txtCantidad").Text = "3";
+                Formularios.Campo<TextBox>(f, "txtBonificacion").Text = "10";
+                subtotal = Formularios.Campo<Label>(f, "lblSubTotal").Text;
                 clic(f, "buttonOk");
             });
             // An item's ID is the order's ID and the time to the second.
-            cuando<ProductosForm>(f => { Thread.Sleep(1100); activar(campo<ListView>(f, "listItems"), "ACEITE GIRASOL"); });
-            cuando<ProductoCantidadForm>(f => { campo<TextBox>(f, "txtCantidad").Text = "2"; clic(f, "buttonOk"); });
+            cuando<ProductosForm>(f => { Thread.Sleep(1100); activar(Formularios.Campo<ListView>(f, "listItems"), "ACEITE GIRASOL"); });
+            cuando<ProductoCantidadForm>(f => { Formularios.Campo<TextBox>(f, "txtCantidad").Text = "2"; clic(f, "buttonOk"); });
             cuando<ProductosForm>(f => clic(f, "button26x261"));
             clic(pedido, "btnAddItems");
             Assert.Equal("Subtotal: $ 325.35", subtotal);
             Assert.Equal("925.35", dato(pedido, "lblTotal"));
 
-            cuando<EditTextForm>(f => { campo<TextBox>(f, "txtTexto").Text = "Entregar lunes"; clic(f, "buttonWindowSave1"); });
+            cuando<EditTextForm>(f => { Formularios.Campo<TextBox>(f, "txtTexto").Text = "Entregar lunes"; clic(f, "buttonWindowSave1"); });
             clic(pedido, "btnEditObservaciones");
             clic(barra, "buttonSave1");
             Assert.False(barra.EditMode);
@@ -207,7 +193,7 @@ namespace SELTARIX.Mobile.Tests
             Assert.Equal("101", dato(pedido, "lblCliente"));
             Assert.Equal("925.35", dato(pedido, "lblTotal"));
             Assert.Equal("Entregar lunes", dato(pedido, "lblObservaciones"));
-            ListView items = campo<ListView>(pedido, "listItems");
+            ListView items = Formularios.Campo<ListView>(pedido, "listItems");
             Assert.Equal(2, items.Items.Count);
             Assert.Equal(new[] { "GALLETITAS DULCES 200G (C12)", "3", "10", "325.35" }, new[] { items.Items[0].Text, items.Items[0].SubItems[2].Text, items.Items[0].SubItems[4].Text, items.Items[0].SubItems[5].Text });
             Assert.Equal(new[] { "ACEITE GIRASOL 900CC", "2", "600" }, new[] { items.Items[1].Text, items.Items[1].SubItems[2].Text, items.Items[1].SubItems[5].Text });
@@ -240,9 +226,9 @@ namespace SELTARIX.Mobile.Tests
             ClienteForm.DefInstance.Close();
 
             clic(barra, "buttonEdit1");
-            campo<ListView>(pedido, "listItems").Items[1].Selected = true;
+            Formularios.Campo<ListView>(pedido, "listItems").Items[1].Selected = true;
             clic(pedido, "btnDeleteItems");
-            cuando<EditTextForm>(f => { campo<TextBox>(f, "txtTexto").Text = "segunda"; clic(f, "buttonWindowSave1"); });
+            cuando<EditTextForm>(f => { Formularios.Campo<TextBox>(f, "txtTexto").Text = "segunda"; clic(f, "buttonWindowSave1"); });
             clic(pedido, "btnEditObservaciones");
             clic(barra, "buttonSave1");
 
@@ -268,7 +254,7 @@ namespace SELTARIX.Mobile.Tests
             Assert.Equal(0, Convert.ToDouble(fila["Total"]));
             Assert.StartsWith("ELIMINADO: ", fila["Observaciones"].ToString());
             Assert.Empty(leer("SELECT * FROM PedidoItem").Rows);
-            Assert.False(campo<Control>(barra, "buttonEdit1").Enabled);
+            Assert.False(Formularios.Campo<Control>(barra, "buttonEdit1").Enabled);
             terminar();
         }
 
@@ -292,8 +278,8 @@ namespace SELTARIX.Mobile.Tests
             ejecutar("INSERT INTO Pedido VALUES (5000001, 101, '2026-03-01 10:00:00', 5, 1, 120.5, 'x')");
             abrirPedidos();
             clic(barra, "buttonNew1");
-            cuando<ProductosForm>(f => { activar(campo<ListView>(f, "listItems"), "AGUA MINERAL"); });
-            cuando<ProductoCantidadForm>(f => { campo<TextBox>(f, "txtCantidad").Text = "1"; clic(f, "buttonOk"); });
+            cuando<ProductosForm>(f => { activar(Formularios.Campo<ListView>(f, "listItems"), "AGUA MINERAL"); });
+            cuando<ProductoCantidadForm>(f => { Formularios.Campo<TextBox>(f, "txtCantidad").Text = "1"; clic(f, "buttonOk"); });
             cuando<ProductosForm>(f => clic(f, "button26x261"));
             clic(pedido, "btnAddItems");
             clic(barra, "buttonCancel1");
@@ -304,7 +290,7 @@ namespace SELTARIX.Mobile.Tests
             Assert.StartsWith("CANCELADO: ", fila["Observaciones"].ToString());
             Assert.Empty(leer("SELECT * FROM PedidoItem").Rows);
             // The new order is the last row, where the toolbar stays after the cancel.
-            Assert.Equal("2 de 2", campo<Label>(barra, "lblScroll").Text);
+            Assert.Equal("2 de 2", Formularios.Campo<Label>(barra, "lblScroll").Text);
             Assert.Equal(42, new MobileConfig(new VDMobileDataBase()).NumeradorPedido);
             terminar();
         }
@@ -316,25 +302,25 @@ namespace SELTARIX.Mobile.Tests
             clic(barra, "buttonNew1");
             cuando<ProductosForm>(f =>
             {
-                ListView lista = campo<ListView>(f, "listItems");
-                ButtonXx18[] teclas = campo<ButtonXx18[]>(campo<ABCButtonSet>(f, "abcButtonSet1"), "teclas");
+                ListView lista = Formularios.Campo<ListView>(f, "listItems");
+                ButtonXx18[] teclas = Formularios.Campo<ButtonXx18[]>(Formularios.Campo<ABCButtonSet>(f, "abcButtonSet1"), "teclas");
                 clic(teclas[0]);
-                campo<Button>(f, "button2").PerformClick();
+                Formularios.Campo<Button>(f, "button2").PerformClick();
                 // A later letter moves the one selection that the quick buttons and Enter act on.
                 clic(teclas[6]);
                 Assert.Equal("GALLETITAS DULCES", lista.SelectedItems[0].SubItems[1].Text);
                 Assert.Single(lista.SelectedItems);
                 // xC takes the pack size from the long description "(C12)".
-                campo<Button>(f, "button3").PerformClick();
+                Formularios.Campo<Button>(f, "button3").PerformClick();
 
-                campo<ComboBox>(f, "cboRubro").SelectedIndex = 2;
+                Formularios.Campo<ComboBox>(f, "cboRubro").SelectedIndex = 2;
                 FamiliaSelectForm familias = null;
                 foreach (Form abierto in Application.OpenForms) { familias = abierto as FamiliaSelectForm ?? familias; }
-                ListBox lista2 = campo<ListBox>(familias, "lstFamilias");
+                ListBox lista2 = Formularios.Campo<ListBox>(familias, "lstFamilias");
                 Assert.Equal(new[] { "ALMACEN", "BEBIDAS" }, new[] { lista2.Items[0].ToString(), lista2.Items[1].ToString() });
                 lista2.SelectedIndex = 1;
-                Assert.Equal("AGUA MINERAL", campo<ListView>(familias, "listProductos").Items[0].Text);
-                Assert.Single(campo<ListView>(familias, "listProductos").Items);
+                Assert.Equal("AGUA MINERAL", Formularios.Campo<ListView>(familias, "listProductos").Items[0].Text);
+                Assert.Single(Formularios.Campo<ListView>(familias, "listProductos").Items);
                 familias.Close();
                 clic(f, "button26x261");
             });

@@ -33,7 +33,7 @@ namespace SELTARIX.Mobile.Tests
         /// <summary>A tap on an image button: its picture box takes the click.</summary>
         private static void tocar(Control boton)
         {
-            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(boton.Controls[0], new object[] { EventArgs.Empty });
+            Formularios.Pulsar(boton);
             Application.DoEvents();
         }
 

@@ -95,11 +95,11 @@ namespace SELTARIX.Mobile.Tests
         {
             Mainform main = new Mainform("");
             main.Show();
-            MobileToolBar barra = ConfigTests.Campo<MobileToolBar>(main, "mobileToolBar1");
+            MobileToolBar barra = Formularios.Campo<MobileToolBar>(main, "mobileToolBar1");
             typeof(MobileToolBar).GetMethod("buttonSync1_ButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(barra, new object[] { null, null });
             SyncForm sync = SyncForm.DefInstance;
             Assert.True(sync.Visible);
-            for (int i = 0; i < 50 && !ConfigTests.Campo<MobileToolBar>(sync, "mobileToolBar1").ShowBtnWebService; i++)
+            for (int i = 0; i < 50 && !Formularios.Campo<MobileToolBar>(sync, "mobileToolBar1").ShowBtnWebService; i++)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(20);
@@ -118,13 +118,13 @@ namespace SELTARIX.Mobile.Tests
         {
             tomarPedidos();
             SyncForm sync = abrirSync();
-            Button sincronizar = ConfigTests.Campo<Button>(sync, "btnProcesarImportacion");
+            Button sincronizar = Formularios.Campo<Button>(sync, "btnProcesarImportacion");
             Assert.True(sincronizar.Enabled);
 
             pulsar(sincronizar);
 
-            Assert.Equal("Enviado", ConfigTests.Campo<Label>(sync, "lblPaso3").Text);
-            Assert.Equal("Listo!", ConfigTests.Campo<Label>(sync, "lblPaso10").Text);
+            Assert.Equal("Enviado", Formularios.Campo<Label>(sync, "lblPaso3").Text);
+            Assert.Equal("Listo!", Formularios.Campo<Label>(sync, "lblPaso10").Text);
             DataSet recibidos = pedidosRecibidos();
             Assert.Equal(new[] { 121, 122 }, Array.ConvertAll(recibidos.Tables["Pedido"].Select("", "Numero"), r => (int)r["Numero"]));
             Assert.Equal(3, recibidos.Tables["PedidoItem"].Rows.Count);
@@ -139,10 +139,10 @@ namespace SELTARIX.Mobile.Tests
         public void WithNoOrdersTheSyncGoesStraightToTheImport()
         {
             SyncForm sync = abrirSync();
-            pulsar(ConfigTests.Campo<Button>(sync, "btnProcesarImportacion"));
+            pulsar(Formularios.Campo<Button>(sync, "btnProcesarImportacion"));
 
-            Assert.Equal("Sin pedidos", ConfigTests.Campo<Label>(sync, "lblPaso3").Text);
-            Assert.Equal("Listo!", ConfigTests.Campo<Label>(sync, "lblPaso10").Text);
+            Assert.Equal("Sin pedidos", Formularios.Campo<Label>(sync, "lblPaso3").Text);
+            Assert.Equal("Listo!", Formularios.Campo<Label>(sync, "lblPaso10").Text);
             Assert.False(File.Exists(servidor.ArchivoPedidos));
             Assert.Empty(Directory.GetFiles(DataTests.ProgramFolder, "BACKUP*"));
             Assert.Equal(8, contar("Producto"));
@@ -154,7 +154,7 @@ namespace SELTARIX.Mobile.Tests
             tomarPedidos();
             ServidorCaido();
             SyncForm sync = abrirSync();
-            Button sincronizar = ConfigTests.Campo<Button>(sync, "btnProcesarImportacion");
+            Button sincronizar = Formularios.Campo<Button>(sync, "btnProcesarImportacion");
             Assert.False(sincronizar.Enabled);
 
             pulsar(sincronizar);
@@ -184,14 +184,14 @@ namespace SELTARIX.Mobile.Tests
 
             WebRequest.DefaultWebProxy = proxyServidor;
             SyncForm sync = abrirSync();
-            pulsar(ConfigTests.Campo<Button>(sync, "btnReenviarPrevio"));
-            ComboBox lista = ConfigTests.Campo<ComboBox>(sync, "cboReenviar");
+            pulsar(Formularios.Campo<Button>(sync, "btnReenviarPrevio"));
+            ComboBox lista = Formularios.Campo<ComboBox>(sync, "cboReenviar");
             Assert.Equal(new object[] { backup }, new System.Collections.ArrayList(lista.Items).ToArray());
             lista.SelectedIndex = 0;
             DateTime fecha = DateTime.ParseExact(backup.Substring(6, 12), "yyyyMMddHHmm", null);
-            Assert.Equal("2 pedidos del " + fecha.ToString("dd/MM/yyyy HH:mm", System.Globalization.CultureInfo.InvariantCulture) + " Hs.", ConfigTests.Campo<Label>(sync, "lblPedidos").Text);
+            Assert.Equal("2 pedidos del " + fecha.ToString("dd/MM/yyyy HH:mm", System.Globalization.CultureInfo.InvariantCulture) + " Hs.", Formularios.Campo<Label>(sync, "lblPedidos").Text);
 
-            Assert.Equal(1, pulsar(ConfigTests.Campo<Button>(sync, "btnReenviar")));
+            Assert.Equal(1, pulsar(Formularios.Campo<Button>(sync, "btnReenviar")));
 
             Assert.Equal(2, pedidosRecibidos().Tables["Pedido"].Rows.Count);
             Assert.Equal(3, pedidosRecibidos().Tables["PedidoItem"].Rows.Count);

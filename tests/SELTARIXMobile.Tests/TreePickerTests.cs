@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlServerCe;
-using System.Reflection;
 using System.Windows.Forms;
 using SELTARIX.Mobile.Controls.Buttons;
 using Xunit;
@@ -42,20 +41,15 @@ namespace SELTARIX.Mobile.Tests
             ejecutar("INSERT INTO ProductoListaPrecioItem (PrecioItemID, PrecioID, ProductoID, PrecioFinal) VALUES (" + id + ", 1, " + id + ", " + precio.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")");
         }
 
-        private static object campo(object o, string nombre)
-        {
-            return o.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
-
         /// <summary>A tap on an image button, as its picture box raises it.</summary>
         private static void pulsar(object dueño, string boton)
         {
-            typeof(SELTARIX.Mobile.Controls.Buttons.ButtonBase).GetMethod("clicked", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(campo(dueño, boton), null);
+            Formularios.Pulsar(Formularios.Campo<object>(dueño, boton));
         }
 
         private static TreeView arbol(ProductosFormTree picker)
         {
-            return (TreeView)campo(campo(picker, "selectProductUserControl1"), "treeProductos");
+            return Formularios.Campo<TreeView>(Formularios.Campo<object>(picker, "selectProductUserControl1"), "treeProductos");
         }
 
         /// <summary>Selects the product's node and taps a button of the picker's toolbar.</summary>
@@ -68,7 +62,7 @@ namespace SELTARIX.Mobile.Tests
                     if (((FamilyCategory)nodo.Tag).ProductoID == productoID) { arbol(picker).SelectedNode = nodo; }
                 }
             }
-            pulsar(campo(campo(picker, "selectProductUserControl1"), "mobileToolbarOrders1"), boton);
+            pulsar(Formularios.Campo<object>(Formularios.Campo<object>(picker, "selectProductUserControl1"), "mobileToolbarOrders1"), boton);
         }
 
         private static DataRow linea(DataTable items, int productoID)
@@ -83,7 +77,7 @@ namespace SELTARIX.Mobile.Tests
         {
             PedidoForm pedido = PedidoForm.DefInstance;
             pedido.VDShow(ref db, ref cfg);
-            MobileToolBar barra = (MobileToolBar)campo(pedido, "mobileToolBar1");
+            MobileToolBar barra = Formularios.Campo<MobileToolBar>(pedido, "mobileToolBar1");
             pulsar(barra, "buttonNew1");
 
             List<string> vistos = new List<string>();
@@ -101,7 +95,7 @@ namespace SELTARIX.Mobile.Tests
                         vistos.Add(familia.Text + ": " + familia.Nodes.Count);
                     }
                     pulsarEn(picker, 102, "buttonx6");
-                    pulsar(campo(campo(picker, "selectProductUserControl1"), "mobileToolbarOrders1"), "buttonCerrar");
+                    pulsar(Formularios.Campo<object>(Formularios.Campo<object>(picker, "selectProductUserControl1"), "mobileToolbarOrders1"), "buttonCerrar");
                 }
             };
             timer.Start();
@@ -113,8 +107,8 @@ namespace SELTARIX.Mobile.Tests
             Assert.Equal(6, System.Convert.ToInt32(fila["Cantidad"]));
             Assert.Equal(19.2, System.Convert.ToDouble(fila["SubTotal"]), 6);
             Assert.Equal(barra.ActiveRecord["PedidoID"].ToString(), fila["PedidoID"].ToString());
-            Assert.Single(((ListView)campo(pedido, "listItems")).Items);
-            Assert.Equal("1", ((SELTARIX.Mobile.Controls.LabelData)campo(pedido, "lblCantidadItems")).Data);
+            Assert.Single(Formularios.Campo<ListView>(pedido, "listItems").Items);
+            Assert.Equal("1", Formularios.Campo<SELTARIX.Mobile.Controls.LabelData>(pedido, "lblCantidadItems").Data);
             pedido.Close();
             db.Close();
         }
