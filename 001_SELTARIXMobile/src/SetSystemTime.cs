@@ -91,9 +91,9 @@ namespace SELTARIX.Mobile
 				status = false;
 
                 DateTime svrDt = svc.GetDateTime("SYNC_USERNAME","SYNC_PASSWORD"); //devolvera el date time convertido a UTC haciendo GMT-3
-                // ToLocalTime uses the time zone set just above, so the zone must be set first.
-                DateTime localTimeBA = svrDt.ToLocalTime(); //se le agrega el Bias para que nos quedemos con el del timezone original
-                this.setTime(localTimeBA); //seteamos ya en la hora original (BA)             
+                // The native call takes UTC, so the server time goes to it as UTC.
+                DateTime utcTime = svrDt.ToUniversalTime();
+                this.setTime(utcTime);
                 status = true;
 				
 			}
@@ -117,7 +117,7 @@ namespace SELTARIX.Mobile
 				stm.Second = (ushort)dt.Second;
 				stm.Millisecond = (ushort)dt.Millisecond;
 
-				// The native call sets UTC time, while dt here is local time.
+				// The native call sets UTC time; dt here is UTC.
 				bool bSuccess = WinCESetSystemTime(ref stm);
 
 				if(!bSuccess)

@@ -29,8 +29,8 @@ namespace SELTARIX.Mobile
         SELTARIX.Mobile.SyncService.SyncService svc = new SELTARIX.Mobile.SyncService.SyncService();
         SELTARIX.Mobile.SyncService.AuthenticationHeader auth = new SELTARIX.Mobile.SyncService.AuthenticationHeader();
         /// <summary>
-        /// Cleared by any caught exception during clearing, download or loading. Only the
-        /// initializer in the constructor sets it back to true.
+        /// Cleared by any caught exception during download, clearing or loading, and by a failed
+        /// decompression. Only the initializer in the constructor sets it back to true.
         /// </summary>
         private bool todoOk;
 
@@ -100,11 +100,74 @@ namespace SELTARIX.Mobile
 
             string m    = String.Empty;
 
+            #region Bajada del archivo ZIP
+            processprogress("Bajando");
+
+            //  Obtenemos una dataset del webservice ...
+            System.Data.DataSet ds = null;
+            bool biendes = false;
+            System.Data.DataTable dt2;
+
+            string tmpname = this.getTempFileName();
+            // The zip and the XML share the same timestamp base and differ only in suffix.
+            string zipname = tmpname + "dw.VDZ";
+            string xmlname = tmpname + "dw.XML";
+            byte[] bytes = null;
+            try
+            {
+                //  Cuando se va a usar el acceso a internet, lo indicamos:
+                internetuse(true);
+                // The package is selected by the salesperson's VendedorID from the configuration.
+                bytes = svc.GetDataSetByteArray(this.auth.UserName, this.auth.Password, this.config.User.VendedorID);
+                internetuse(false);
+
+                //  Creamos un archivo (overwrite) con los bytes que nos devolvió el WS.
+                using (System.IO.Stream so = System.IO.File.Create(zipname))
+                {
+                    so.Write(bytes, 0, bytes.Length);
+                }
+                
+                // Descomprimir.
+                processprogress("Descomp.");
+                if (System.IO.File.Exists(zipname))
+                {
+                    // If decompression reports false, biendes stays false and none of the clearing or
+                    // loading stages run. The zip is deleted either way.
+                    if (Comprimir.Decompress(zipname, xmlname))
+                    {
+                        processprogress("Cargando");
+                        ds = new System.Data.DataSet("Received");
+                        // The loading stages look up tables in this DataSet by name. A table they
+                        // require that is missing makes Tables[...] return null, and that stage
+                        // fails when it reads Rows.
+                        ds.ReadXml(xmlname);
+                        biendes = true;
+                        System.IO.File.Delete(xmlname);
+                    }
+                    else
+                    {
+                        m = "No se pudo descomprimir";
+                        todoOk = false;
+                    }
+                    System.IO.File.Delete(zipname);
+                }
+            }
+            catch (Exception ws)
+            {
+                internetuse(false);
+                m = ws.Message;
+                todoOk = false;
+            }
+            //  Limpiamos..
+            bytes = null;
+
+            #endregion
             #region Limpieza de las tablas
             processprogress("Limpiando");
 
 
-            if (cleartables)   // El parametro lo indica el constructor: si esta limpiando siempre pasa...
+            // Only once the package is read, so a failed download leaves the local data as it was.
+            if (cleartables && biendes)   // El parametro lo indica el constructor.
             {
                 try
                 {
@@ -159,62 +222,6 @@ namespace SELTARIX.Mobile
                 }
 
             }
-            #endregion
-            #region Bajada del archivo ZIP
-            processprogress("Bajando");
-
-            //  Obtenemos una dataset del webservice ...
-            System.Data.DataSet ds = null;
-            bool biendes = false;
-            System.Data.DataTable dt2;
-
-            string tmpname = this.getTempFileName();
-            // The zip and the XML share the same timestamp base and differ only in suffix.
-            string zipname = tmpname + "dw.VDZ";
-            string xmlname = tmpname + "dw.XML";
-            byte[] bytes = null;
-            try
-            {
-                //  Cuando se va a usar el acceso a internet, lo indicamos:
-                internetuse(true);
-                // The package is selected by the salesperson's VendedorID from the configuration.
-                bytes = svc.GetDataSetByteArray(this.auth.UserName, this.auth.Password, this.config.User.VendedorID);
-                internetuse(false);
-
-                //  Creamos un archivo (overwrite) con los bytes que nos devolvió el WS.
-                using (System.IO.Stream so = System.IO.File.Create(zipname))
-                {
-                    so.Write(bytes, 0, bytes.Length);
-                }
-                
-                // Descomprimir.
-                processprogress("Descomp.");
-                if (System.IO.File.Exists(zipname))
-                {
-                    // If decompression reports false, biendes stays false and none of the loading
-                    // stages run. The zip is deleted either way.
-                    if (Comprimir.Decompress(zipname, xmlname))
-                    {
-                        processprogress("Cargando");
-                        ds = new System.Data.DataSet("Received");
-                        // The loading stages look up tables in this DataSet by name. A table they
-                        // require that is missing makes Tables[...] return null, and that stage
-                        // fails when it reads Rows.
-                        ds.ReadXml(xmlname);
-                        biendes = true;
-                        System.IO.File.Delete(xmlname);
-                    }
-                    System.IO.File.Delete(zipname);
-                }
-            }
-            catch (Exception ws)
-            {
-                m = ws.Message;
-                todoOk = false;
-            }
-            //  Limpiamos..
-            bytes = null;
-
             #endregion
             #region Grabado de P R O D U C T O 
             // guarda los productos y las marcas.
@@ -596,6 +603,11 @@ namespace SELTARIX.Mobile
                 //  Acá recarga la tabla de configuración para que tome el nuevo estado.
                 config.Reload();
 
+            }
+            else
+            {
+                // No package was read: the end is reported with the reason.
+                processend(m);
             }
             #endregion
         }

@@ -585,7 +585,11 @@ namespace SELTARIX.Mobile
             this.lblPaso2.Text = "Conectando";
             this.lblPaso2.Refresh();
             bool logued = false;
-            logued = this.svc.ServiceAliveMobile(this.auth.UserName,this.auth.Password);
+            try
+            {
+                logued = this.svc.ServiceAliveMobile(this.auth.UserName,this.auth.Password);
+            }
+            catch (Exception) { }
 
             if (logued)
             {
@@ -602,8 +606,8 @@ namespace SELTARIX.Mobile
                 this.lblPaso2.Refresh();
             }
 
-            // On a failed login nothing is sent or imported. Only here are both buttons enabled
-            // again, since the other paths leave that to terminar.
+            // On a failed login nothing is sent or imported, and both buttons are enabled again
+            // here. The other paths leave that to terminar or to a failed send or import.
             if (logued)
             {
                 if (hayData > 0)
@@ -656,6 +660,7 @@ namespace SELTARIX.Mobile
             {
                 this.lblInternet.Text = String.Empty;
             }
+            this.lblInternet.Visible = e.Connected;
             this.lblInternet.Refresh();
         }
 
@@ -693,6 +698,7 @@ namespace SELTARIX.Mobile
             {
                 this.lblInternet.Text = String.Empty;
             }
+            this.lblInternet.Visible = e.Connected;
             this.lblInternet.Refresh();
         }
 
@@ -728,6 +734,7 @@ namespace SELTARIX.Mobile
             // ExecuteScalar runs outside the try, so a missing table throws out of terminar. Only
             // the conversion of the result is guarded, leaving the count at zero on failure.
             object retProd = cmd.ExecuteScalar();
+            cmd.Dispose();
             try
             {
                 cantProd = Convert.ToInt32(retProd.ToString());
@@ -737,6 +744,7 @@ namespace SELTARIX.Mobile
             strSQL = "SELECT COUNT(*) FROM Cliente";
             SqlCeCommand cmd1 = new SqlCeCommand(strSQL, this.vdDatabase.Connection);
             object retCli = cmd1.ExecuteScalar();
+            cmd1.Dispose();
             try
             {
                 cantCli = Convert.ToInt32(retCli.ToString());
@@ -786,8 +794,8 @@ namespace SELTARIX.Mobile
         {
         }
         /// <summary>
-        /// Import only follows a successful send. On failure the sync buttons stay disabled,
-        /// because terminar is never reached on this path.
+        /// Import only follows a successful send. On failure terminar is not reached, so the sync
+        /// buttons are enabled again here.
         /// </summary>
         private void exportador_ProcessEnd(object sender, ProcessEndEventArgs e)
         {
@@ -807,6 +815,8 @@ namespace SELTARIX.Mobile
                 this.btnPaso3.ButtonType = SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Error;
                 this.btnPaso3.Refresh();
                 this.lblPaso3.Refresh();
+                this.btnProcesarImportacion.Enabled = true;
+                this.btnReenviarPrevio.Enabled = true;
             }
         }
 
@@ -824,6 +834,8 @@ namespace SELTARIX.Mobile
                 this.btnPaso6.Refresh();
                 this.lblPaso6.Text = e.Text.Trim();
                 this.lblPaso6.Refresh();
+                this.btnProcesarImportacion.Enabled = true;
+                this.btnReenviarPrevio.Enabled = true;
             }
         }
         private void importador_ProcessProgress(object sender, ProcessProgressEventArgs e)
@@ -882,7 +894,8 @@ namespace SELTARIX.Mobile
 
 
             // Re-sending needs an order set loaded from a backup in which both Pedido and
-            // PedidoItem have rows. Otherwise the controls stay disabled and nothing is sent.
+            // PedidoItem have rows. Otherwise nothing is sent. The controls are enabled again once
+            // the resend has ended.
             if (this.ds != null)
             {
                 if (this.ds.Tables != null)
@@ -906,11 +919,18 @@ namespace SELTARIX.Mobile
                     }
                 }
             }
+            this.lblPedidos.Enabled = true;
+            this.lblReenviar.Enabled = true;
+            this.btnReenviar.Enabled = true;
+            this.cboReenviar.Enabled = true;
         }
 
         private void reexportador_ProcessEnd(object sender, ProcessEndEventArgs e)
         {
-            MessageBox.Show("Re-envio Ok!");
+            if (this.reexportador.EnvioOk)
+                MessageBox.Show("Re-envio Ok!");
+            else
+                MessageBox.Show("Re-envio fallido: " + e.Text);
         }
 
         private void fillCbo()
@@ -948,13 +968,15 @@ namespace SELTARIX.Mobile
                 string path = System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath);
                 string change = "\\" + this.cboReenviar.SelectedItem.ToString().Trim();
                 string pathFinal = path + change;
-                // The XML path is the backup path with every "VDZ" replaced, so a folder name
-                // containing "VDZ" is changed too. Decompress writes to this path, and ReadXml
-                // reads it back.
-                string pathxml = pathFinal.Replace("VDZ", "XML");
+                // The XML path is the backup path with its extension, in any case, changed to XML.
+                // Decompress writes to this path, and ReadXml reads it back.
+                string pathxml = System.IO.Path.ChangeExtension(pathFinal, "XML");
 
-                // When the file is missing or decompression fails, the label and button keep their
-                // previous state.
+                // The previous backup is dropped first, so a missing file or a failed decompression
+                // leaves nothing to resend.
+                this.ds = null;
+                this.lblPedidos.Text = String.Empty;
+                this.btnReenviar.Enabled = false;
                 if (System.IO.File.Exists(pathFinal) == true)
                 {
                     if (Comprimir.Decompress(pathFinal, pathxml) == true)
@@ -962,8 +984,8 @@ namespace SELTARIX.Mobile
 
                         this.ds = new System.Data.DataSet();
                         this.ds.ReadXml(pathxml);
-                        // A backup with no Pedido rows clears the label but leaves btnReenviar as
-                        // it was before.
+                        // A backup with no Pedido rows leaves the label empty and btnReenviar
+                        // disabled.
                         if (this.ds.Tables != null && this.ds.Tables["Pedido"] != null && this.ds.Tables["Pedido"].Rows.Count > 0)
                         {
                             // The file name is read at fixed offsets of change, which starts with

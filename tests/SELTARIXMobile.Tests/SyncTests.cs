@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.IO;
@@ -113,6 +114,29 @@ namespace SELTARIX.Mobile.Tests
             return Mensajes<Form>(() => boton.PerformClick()).Count;
         }
 
+        /// <summary>Clicks button, closing the message boxes (MessageBox.Show) it shows; returns their
+        /// texts, which Mono's message box keeps in its field msgbox_text and draws, with no label.</summary>
+        private static List<string> avisos(Button boton)
+        {
+            List<string> textos = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
+                {
+                    FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (texto == null) continue;
+                    textos.Add((string)texto.GetValue(f));
+                    f.Close();
+                }
+            };
+            timer.Start();
+            try { boton.PerformClick(); }
+            finally { timer.Dispose(); }
+            return textos;
+        }
+
         [Fact]
         public void SyncSendsTheOrdersLoadsTheCatalogueAndEmptiesTheOrderTables()
         {
@@ -165,6 +189,18 @@ namespace SELTARIX.Mobile.Tests
         }
 
         [Fact]
+        public void AServerLostAfterTheCheckShowsSinConexion()
+        {
+            tomarPedidos();
+            SyncForm sync = abrirSync();
+            ServidorCaido();
+            pulsar(Formularios.Campo<Button>(sync, "btnProcesarImportacion"));
+
+            Assert.Equal("Sin conexion", Formularios.Campo<Label>(sync, "lblPaso2").Text);
+            Assert.Equal(2, contar("Pedido"));
+        }
+
+        [Fact]
         public void ASendThatFailsKeepsTheOrdersAndABackupThatReenviarSendsAgain()
         {
             tomarPedidos();
@@ -191,10 +227,38 @@ namespace SELTARIX.Mobile.Tests
             DateTime fecha = DateTime.ParseExact(backup.Substring(6, 12), "yyyyMMddHHmm", null);
             Assert.Equal("2 pedidos del " + fecha.ToString("dd/MM/yyyy HH:mm", System.Globalization.CultureInfo.InvariantCulture) + " Hs.", Formularios.Campo<Label>(sync, "lblPedidos").Text);
 
-            Assert.Equal(1, pulsar(Formularios.Campo<Button>(sync, "btnReenviar")));
+            Button reenviar = Formularios.Campo<Button>(sync, "btnReenviar");
+            Assert.Equal(new[] { "Re-envio Ok!" }, avisos(reenviar));
 
             Assert.Equal(2, pedidosRecibidos().Tables["Pedido"].Rows.Count);
             Assert.Equal(3, pedidosRecibidos().Tables["PedidoItem"].Rows.Count);
+            // The backup can be resent again, or another one picked.
+            Assert.True(lista.Enabled);
+            Assert.True(reenviar.Enabled);
+
+            // A resend that does not reach the server says so.
+            ServidorCaido();
+            string mensaje = Assert.Single(avisos(reenviar));
+            Assert.StartsWith("Re-envio fallido", mensaje);
+            Assert.True(reenviar.Enabled);
+        }
+
+        [Fact]
+        public void AnImportThatFailsKeepsTheCatalogueAndShowsWhy()
+        {
+            SyncForm sync = abrirSync();
+            Button sincronizar = Formularios.Campo<Button>(sync, "btnProcesarImportacion");
+            pulsar(sincronizar);
+            Assert.Equal(8, contar("Producto"));
+
+            // The server answers, but fails to build the package.
+            File.WriteAllText(Path.Combine(carpeta, "Datos.xml"), "roto");
+            pulsar(sincronizar);
+
+            Assert.Equal(SELTARIX.Mobile.Controls.Buttons.ButtonOkError19x19Type.Error, Formularios.Campo<ButtonOkError19x19>(sync, "btnPaso6").ButtonType);
+            Assert.NotEqual("Bajando", Formularios.Campo<Label>(sync, "lblPaso6").Text);
+            Assert.Equal(8, contar("Producto"));
+            Assert.Equal(3, contar("Cliente"));
         }
     }
 }
