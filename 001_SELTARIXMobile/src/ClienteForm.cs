@@ -48,7 +48,7 @@ namespace SELTARIX.Mobile
                 m_FormDefInstance.config = cfg;
             }
             // Show raises Load the first time, so initLabels runs before editData is set by this
-            // call. The toolbar edit mode then depends on the previous flags.
+            // call. The toolbar takes the edit mode again once the flags are set, below.
             m_FormDefInstance.Show();
             this.dataRow = dr;
             
@@ -71,6 +71,10 @@ namespace SELTARIX.Mobile
                 this.newData = false;
                 // Hiding the edit group keeps a read-only view from being switched into editing.
                 this.mobileToolBar1.ShowBtnEditGroup = false;
+            }
+            if (this.editData)
+            {
+                this.mobileToolBar1.EditMode = true;
             }
             this.initControls();
         }
@@ -113,8 +117,8 @@ namespace SELTARIX.Mobile
 
         private void initControls() {
 
-            // Only view mode loads data. New and edit modes leave the labels empty.
-            if (onlyShowData)
+            // View and edit modes load the row's data. New mode leaves the labels empty.
+            if (!newData)
             {
                 fillControls();                
             }
@@ -128,7 +132,7 @@ namespace SELTARIX.Mobile
         }
 
         private void fillControls() {
-            if (this.onlyShowData)
+            if (!this.newData)
             {
                 string codigo = this.dataRow["ClienteID"].ToString();
                 this.lblClienteID.Data = codigo;

@@ -213,8 +213,8 @@ namespace SELTARIX.Mobile
 			{
 				lblRazonSocial.Data = sform.RowFound["RazonSocial"].ToString();
 				lblCliente.Data = sform.RowFound["ClienteID"].ToString();
-				// The customer id is also written to ActiveRecord, because savePedido reads
-				// ClienteID from there and not from the label.
+				// The customer id is also written to ActiveRecord, which savePedido reads; it
+				// copies the label there again, so a number typed into the field is saved too.
 				this.mobileToolBar1.ActiveRecord["ClienteID"] = sform.RowFound["ClienteID"];
 
 			}
@@ -271,9 +271,10 @@ namespace SELTARIX.Mobile
             // cancellation mark still reaches the database.
             if (this.mobileToolBar1.EditMode || this.cancelado)
             {
-                // Observaciones is copied from the label first, because RegistroPedido is built
-                // from ActiveRecord and not from the label.
+                // Observaciones and ClienteID are copied from the labels first, because
+                // RegistroPedido is built from ActiveRecord and not from the labels.
                 this.mobileToolBar1.ActiveRecord["Observaciones"] = this.lblObservaciones.Data;
+                this.mobileToolBar1.ActiveRecord["ClienteID"] = this.lblCliente.Data.Trim();
                 if (this.mobileToolBar1.NewMode)
                 {
                     try
@@ -287,6 +288,7 @@ namespace SELTARIX.Mobile
                         cm.Parameters.Add("@fcha", SqlDbType.DateTime).Value = reg.Fecha;
                         cm.Parameters.Add("@obs", SqlDbType.NVarChar).Value = reg.Observaciones ?? string.Empty;
                         cm.ExecuteNonQuery();
+                        cm.Dispose();
                         // The order number is stored in config only after the INSERT succeeds, so
                         // a failed insert does not advance the counter.
                         this.config.NumeradorPedido = reg.NumeroComprobante.Numero;
@@ -295,6 +297,7 @@ namespace SELTARIX.Mobile
                     catch (Exception exep)
                     {
                         this.config.Messagebox("Error grabando pedido nuevo: " + exep.Message);
+                        return;
                     }
                 }
                 else
@@ -308,10 +311,12 @@ namespace SELTARIX.Mobile
                         SqlCeCommand cm = new SqlCeCommand(command, this.database.Connection);
                         cm.Parameters.Add("@obs", SqlDbType.NVarChar).Value = reg.Observaciones ?? string.Empty;
                         cm.ExecuteNonQuery();
+                        cm.Dispose();
                     }
                     catch (Exception exep)
                     {
                         this.config.Messagebox("Error grabando modificacion de pedido: " + exep.Message);
+                        return;
                     }
                 }
                 // esto vale para todos
@@ -323,6 +328,7 @@ namespace SELTARIX.Mobile
                     string command = "DELETE FROM PedidoItem WHERE (PedidoID = " + this.mobileToolBar1.ActiveRecord["PedidoID"].ToString() + ") ";
                     SqlCeCommand cm = new SqlCeCommand(command, this.database.Connection);
                     cm.ExecuteNonQuery();
+                    cm.Dispose();
                     // After a cancel only the delete runs, so no items remain stored.
                     if (!this.cancelado)
                     {
@@ -332,6 +338,7 @@ namespace SELTARIX.Mobile
                             command = "INSERT INTO PedidoItem (PedidoItemID, PedidoID, ProductoID, ComboID, Cantidad, Bonificacion, SubTotal, Precio) VALUES (" + fila["PedidoItemID"].ToString() + ", " + fila["PedidoID"].ToString() + ", " + fila["ProductoID"].ToString() + ", 0, " + fila["Cantidad"].ToString() + ", " + fila["Bonificacion"].ToString().Replace(',', '.') + ", " + fila["SubTotal"].ToString().Replace(',', '.') + ", " + fila["Precio"].ToString().Replace(',', '.') + ")";
                             cm = new SqlCeCommand(command, this.database.Connection);
                             cm.ExecuteNonQuery();
+                            cm.Dispose();
                         }
                     }
                 }
@@ -339,8 +346,9 @@ namespace SELTARIX.Mobile
                 {
                     this.config.Messagebox("Error grabando items de pedido: " + exep.Message);
                 }
-                // Leaves edit mode even if one of the statements above failed and only showed a
-                // message.
+                // Leaves edit mode even if an item statement above failed and only showed a
+                // message. A failed order INSERT or UPDATE has returned before the items, still in
+                // edit mode, so the user's input is kept.
                 this.mobileToolBar1.EditModeExit();
 
             }
@@ -438,14 +446,15 @@ namespace SELTARIX.Mobile
                         }
                     }
                     this.lblTotal.Data = total.ToString();
-                    // The total is written back into ActiveRecord so the next save sees it. The 0
-                    // branches below only reset the labels.
+                    // The total is written back into ActiveRecord so the next save sees it. With no
+                    // items the branch below writes 0 there; the last one only resets the labels.
                     mobileToolBar1.ActiveRecord["Total"] = total;
                 }
                 else
                 {
                     this.lblCantidadItems.Data = "0";
                     this.lblTotal.Data = "0";
+                    mobileToolBar1.ActiveRecord["Total"] = 0;
                 }
             }
             else

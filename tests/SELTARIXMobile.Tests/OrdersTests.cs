@@ -295,6 +295,72 @@ namespace SELTARIX.Mobile.Tests
             terminar();
         }
 
+        #region Saving an order and the client screen (PedidoForm, ClienteForm)
+
+        [Fact]
+        public void NewClientOpensTheClientScreenInEditMode()
+        {
+            abrirPedidos();
+            clic(barra, "buttonNew1");
+            clic(pedido, "buttonNuevoCliente");
+
+            ClienteForm cliente = ClienteForm.DefInstance;
+            Assert.True(cliente.Visible);
+            Assert.True(Formularios.Campo<MobileToolBar>(cliente, "mobileToolBar1").EditMode);
+            Assert.Equal(LabelDataMode.Edit, Formularios.Campo<LabelData>(cliente, "lblRazonSocial").DataMode);
+            cliente.Close();
+            terminar();
+        }
+
+        [Fact]
+        public void ANewOrderWhoseItemsWereAllDeletedIsSavedWithTotalZeroAndTheTypedClient()
+        {
+            abrirPedidos();
+            clic(barra, "buttonNew1");
+            // The client number typed in its field, as the save's message asks.
+            Formularios.Campo<TextBox>(Formularios.Campo<LabelData>(pedido, "lblCliente"), "txtData").Text = "102";
+            cuando<ProductosForm>(f => activar(Formularios.Campo<ListView>(f, "listItems"), "AGUA MINERAL"));
+            cuando<ProductoCantidadForm>(f => { Formularios.Campo<TextBox>(f, "txtCantidad").Text = "2"; clic(f, "buttonOk"); });
+            cuando<ProductosForm>(f => clic(f, "button26x261"));
+            clic(pedido, "btnAddItems");
+            Formularios.Campo<ListView>(pedido, "listItems").Items[0].Selected = true;
+            clic(pedido, "btnDeleteItems");
+            clic(barra, "buttonSave1");
+
+            DataRow fila = leer("SELECT * FROM Pedido WHERE PedidoID = 5000042").Rows[0];
+            Assert.Equal(new object[] { 102, 0.0 }, new object[] { Convert.ToInt32(fila["ClienteID"]), Convert.ToDouble(fila["Total"]) });
+            Assert.Empty(leer("SELECT * FROM PedidoItem").Rows);
+            terminar();
+        }
+
+        [Fact]
+        public void AFailedOrderInsertKeepsEditModeAndTouchesNoItems()
+        {
+            // An order already holds the number the counter gives next, so the INSERT breaks the key.
+            ejecutar("INSERT INTO Pedido VALUES (5000042, 102, '2026-03-01 10:00:00', 5, 42, 300, 'previo')",
+                "INSERT INTO PedidoItem VALUES (9, 5000042, 1200035, 0, 1, 0, 300, 300)");
+            abrirPedidos();
+            clic(barra, "buttonNew1");
+            cuando<SearchForm>(f => { Formularios.Campo<TextBox>(f, "txtBuscar").Text = "pepe"; clic(f, "btnBuscar"); clic(f, "buttonWindowSave1"); });
+            clic(pedido, "buttonBuscarCliente");
+            cuando<ProductosForm>(f => activar(Formularios.Campo<ListView>(f, "listItems"), "AGUA MINERAL"));
+            cuando<ProductoCantidadForm>(f => { Formularios.Campo<TextBox>(f, "txtCantidad").Text = "1"; clic(f, "buttonOk"); });
+            cuando<ProductosForm>(f => clic(f, "button26x261"));
+            clic(pedido, "btnAddItems");
+            clic(barra, "buttonSave1");
+
+            Assert.Single(mensajes);
+            Assert.StartsWith("Error grabando pedido nuevo: ", mensajes[0]);
+            Assert.True(barra.EditMode);
+            DataTable items = leer("SELECT * FROM PedidoItem");
+            Assert.Single(items.Rows);
+            Assert.Equal(9L, Convert.ToInt64(items.Rows[0]["PedidoItemID"]));
+            Assert.Equal(41, new MobileConfig(new VDMobileDataBase()).NumeradorPedido);
+            terminar();
+        }
+
+        #endregion
+
         [Fact]
         public void ThePickersLetterStripQuickButtonsAndFamilies()
         {
