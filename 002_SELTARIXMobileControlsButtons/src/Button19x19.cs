@@ -7,8 +7,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
     {
         ButtonButton19x19Type btype;
         /// <summary>
-        /// Setting ButtonType is the only way to choose a navigation image; the constructor
-        /// argument is not used.
+        /// The navigation image, chosen here or by the constructor's argument.
         /// </summary>
         public ButtonButton19x19Type ButtonType { get { return btype; } set { btype = value; setImage(); } }
 
@@ -20,16 +19,13 @@ namespace SELTARIX.Mobile.Controls.Buttons
             
         }
 
-        /// <summary>
-        /// The bt argument is of the 26x26 enum type and is never stored, so btype stays at its
-        /// default value and setImage draws that type.
-        /// </summary>
-        public Button19x19(ButtonButton26x26Type bt)             
+        public Button19x19(ButtonButton19x19Type bt)             
         {
             InitializeComponent();
             // The extra semicolon is an empty statement.
             alto = 19 ;;
             ancho = 19;      
+            btype = bt;
             setImage();
         }
 

@@ -8,10 +8,9 @@ namespace SELTARIX.Mobile.Controls.Buttons
     public partial class ButtonOkError19x19 : UserControl
     {
         /// <summary>
-        /// The width is 20 and the height 19, so setSize makes the control one pixel wider than the
-        /// designer's 19 by 19.
+        /// The icon's 19 by 19, the designer's size, which setSize sets again.
         /// </summary>
-        int alto = 19, ancho = 20;
+        int alto = 19, ancho = 19;
 
         private ButtonOkError19x19Type btype;
 

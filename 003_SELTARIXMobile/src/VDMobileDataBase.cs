@@ -453,9 +453,12 @@ namespace SELTARIX.Mobile
                 SqlCeCommand cmd = new SqlCeCommand(sql,connection);
                 SqlCeDataAdapter adp = new SqlCeDataAdapter(cmd);
                 adp.Fill(dr);
+                adp.Dispose();
+                cmd.Dispose();
             }
             catch (Exception ex)
             {
+                MessageBox.Show(ex.Message);
             }
         }
        
@@ -472,24 +475,25 @@ namespace SELTARIX.Mobile
                 if (cuentaint >= 1) { ret = true; }
                 c.Dispose();
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { MessageBox.Show(ex.Message); }
             return ret;
         }  
        
         public object BuscarUno(string tabla, string condicion,string respField)
         {
-            object ret = new object();
+            object ret = null;
             if (!opened) { Open(); }
             try
             {
-                string sql = (condicion.Trim() == "") ? "SELECT * FROM " + tabla : "SELECT "+respField+" FROM " + tabla + " WHERE " + condicion;
+                string sql = (condicion.Trim() == "") ? "SELECT "+respField+" FROM " + tabla : "SELECT "+respField+" FROM " + tabla + " WHERE " + condicion;
                 SqlCeCommand cmd = new SqlCeCommand(sql, connection);
                 ret = cmd.ExecuteScalar();
+                cmd.Dispose();
             }
 
             catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
             return ret;
         }

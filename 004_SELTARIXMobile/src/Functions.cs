@@ -271,14 +271,17 @@ namespace SELTARIX.Mobile
         public static string webrequest(Uri url)
         {
             string answer = "";
+            System.Net.HttpWebResponse resp = null;
             try
             {
                 System.Net.HttpWebRequest req = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
 
-                System.Net.HttpWebResponse resp = (System.Net.HttpWebResponse)req.GetResponse();
-                // Reads in 8 KB chunks until Read returns 0. Bytes are decoded as ASCII, so
-                // non-ASCII characters do not survive.
+                resp = (System.Net.HttpWebResponse)req.GetResponse();
+                // Reads in 8 KB chunks until Read returns 0. Bytes are decoded as UTF-8, as the
+                // server sends them; the decoder keeps a character split between two chunks.
                 byte[] byteArray = new byte[8192];
+                System.Text.Decoder decoder = System.Text.Encoding.UTF8.GetDecoder();
+                char[] chars = new char[System.Text.Encoding.UTF8.GetMaxCharCount(byteArray.Length)];
                 StringBuilder sb = new StringBuilder();
                 System.IO.Stream objStream = resp.GetResponseStream();
                 string output = null;
@@ -289,13 +292,11 @@ namespace SELTARIX.Mobile
                     if (count != 0)
                     {
                         output =
-                                   System.Text.Encoding.ASCII.GetString(byteArray, 0, count);
+                                   new string(chars, 0, decoder.GetChars(byteArray, 0, count, chars, 0));
                         sb.Append(output);
                     }
                 } while (count > 0);
                 answer = sb.ToString();
-
-                resp.Close();
             }
             catch (Exception ex)
             {
@@ -324,6 +325,13 @@ namespace SELTARIX.Mobile
                 "                                " + ex.Message + "</p> \r\n" +
                 "                        </body>\r\n" +
                 "                        </html>";
+            }
+            finally
+            {
+                if (resp != null)
+                {
+                    resp.Close();
+                }
             }
             return answer;
         }
@@ -354,7 +362,7 @@ namespace SELTARIX.Mobile
             if (Functions.GetDeviceType() == DeviceType.iPAQ)
             {
                 int value = Convert.ToInt32(false);
-                answer = iPAQGetWLANRadioPresent(ref value);
+                answer = iPAQGetWLANRadioPresent(ref value) && value != 0;
             }
             return answer;
         }
@@ -365,10 +373,9 @@ namespace SELTARIX.Mobile
             if (Functions.GetDeviceType() == DeviceType.iPAQ)
             {
                 int value = Convert.ToInt32(false);
-                // The status is taken from the call's boolean result, not from the value it writes
-                // back.
+                // The status is the value the call writes back, read only when the call succeeds.
                 bool res = iPAQGetWLANRadioStatus(ref value);
-                if (res)
+                if (res && value != 0)
                 {
                     answer = DeviceRadioStatus.On;
                 }

@@ -58,6 +58,18 @@ namespace SELTARIX.Mobile.Tests
         }
 
         [Fact]
+        public void AFailedQueryIsReportedAndNotTakenForNoRowsOrAValue()
+        {
+            VDMobileDataBase db = NewDatabase();
+            Assert.Single(ConServidor.Mensajes<System.Windows.Forms.Form>(() => db.Buscar("Banco", "Codigo = 9")));
+            Assert.Empty(db.SearchResults.Rows);
+            object uno = "";
+            Assert.Single(ConServidor.Mensajes<System.Windows.Forms.Form>(() => uno = db.BuscarUno("Banco", "Codigo = 9", "Descripcion")));
+            Assert.Null(uno);
+            db.Close();
+        }
+
+        [Fact]
         public void AnOpenDatabaseIsKeptAndNotRecreated()
         {
             VDMobileDataBase db = NewDatabase();

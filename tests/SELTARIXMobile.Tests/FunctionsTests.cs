@@ -1,9 +1,10 @@
 using System;
+using System.IO;
 using Xunit;
 
 namespace SELTARIX.Mobile.Tests
 {
-    public class FunctionsTests
+    public class FunctionsTests : ConServidor
     {
         [Fact]
         public void EvaluarCadenaBuscarClassifiesSearchText()
@@ -22,6 +23,14 @@ namespace SELTARIX.Mobile.Tests
             Assert.Equal(34, Functions.productoID2Codigo(1200034));
             Assert.Equal(0, Functions.rubcod2productoID("1234"));
             Assert.Equal(0, Functions.rubcod2productoID("ab/cd"));
+        }
+
+        [Fact]
+        public void WebrequestKeepsTheAccentsOfTheServersReply()
+        {
+            string texto = "<Producto>Galletitas de maní, jamón y ñandú</Producto>";
+            File.WriteAllText(Path.Combine(Path.Combine(carpeta, "mobileupdate"), "producto.xml"), texto);
+            Assert.Equal(texto, Functions.webrequest(new Uri("http://updates.example/sync/mobileupdate/producto.xml")));
         }
 
         [Fact]
