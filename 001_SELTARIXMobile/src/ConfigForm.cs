@@ -379,6 +379,7 @@ namespace SELTARIX.Mobile
                         this.config.NumeradorCobro = 0;
                         this.config.Terminal = 0;
                         this.config.User = new User();
+                        this.config.Username = "";
 
                         this.config.Messagebox("Usuario Inhabilitado!");
                     }

@@ -220,8 +220,8 @@ namespace SELTARIX.Mobile
         }
 
         /// <summary>
-        /// The quote is not marked handled, so it still reaches the text box. Key code 8,
-        /// Backspace, is then sent to remove it. Quotes pasted into the text do not raise KeyPress.
+        /// The quote is marked handled, so it never reaches the text box and the text stays as it
+        /// was. Quotes pasted into the text do not raise KeyPress.
         /// </summary>
         private void txtTexto_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
         {
@@ -229,7 +229,7 @@ namespace SELTARIX.Mobile
             if (c == '"' || c == '\'')
             {
                 MessageBox.Show("Las comillas son caracteres inválidos!");
-                sendkey(8);
+                e.Handled = true;
             }
         }
 

@@ -259,11 +259,15 @@ namespace SELTARIX.Mobile
 		/// <summary>
 		/// Reloads the list. Blank text means "*", the whole table. In Filtered mode every
 		/// space-separated word must match: "red bolt" gives two LIKE terms joined by AND, with
-		/// "%RED%" and "%BOLT%". Other modes match the whole text as one substring.
+		/// "%RED%" and "%BOLT%". Other modes match the whole text as one substring. An exact
+		/// search, in any mode, matches the whole field to the whole text.
 		/// </summary>
 		private void buscar()
 		{
+			// Clearing the list clears the pick too; the new list's selection sets it again.
 			listView1.Items.Clear();
+			rowFound = null;
+			buttonWindowSave1.Enabled = false;
 			inputPanel1.Enabled = false;
 				
 			if(searchFor == null || searchFor.Trim().Length == 0)
@@ -331,7 +335,10 @@ namespace SELTARIX.Mobile
 					}
 					else
 					{
-						SQL = "SELECT * FROM " + table + " WHERE " + filtrar + orden; 
+						// An exact search compares the whole text, with no wildcards.
+						SQL = "SELECT * FROM " + table + " WHERE (UPPER(" + field + ") = @p0) " + orden;
+						parametros.Clear();
+						parametros.Add(searchFor.Trim().ToUpper());
 					}
 				}
 				else
@@ -343,14 +350,18 @@ namespace SELTARIX.Mobile
 				// far stay.
 				try 
 				{
-					System.Data.SqlServerCe.SqlCeCommand cmd = new System.Data.SqlServerCe.SqlCeCommand(SQL,ldb.Connection);
-					for(int i = 0; i < parametros.Count; i++)
+					using(System.Data.SqlServerCe.SqlCeCommand cmd = new System.Data.SqlServerCe.SqlCeCommand(SQL,ldb.Connection))
 					{
-						cmd.Parameters.Add(new System.Data.SqlServerCe.SqlCeParameter("@p" + i.ToString(), parametros[i]));
+						for(int i = 0; i < parametros.Count; i++)
+						{
+							cmd.Parameters.Add(new System.Data.SqlServerCe.SqlCeParameter("@p" + i.ToString(), parametros[i]));
+						}
+						dt = new DataTable("Buscar");
+						using(System.Data.SqlServerCe.SqlCeDataAdapter da = new System.Data.SqlServerCe.SqlCeDataAdapter(cmd))
+						{
+							da.Fill(dt);
+						}
 					}
-					dt = new DataTable("Buscar");
-					System.Data.SqlServerCe.SqlCeDataAdapter da = new System.Data.SqlServerCe.SqlCeDataAdapter(cmd);
-					da.Fill(dt);
 
 					if(dt.Rows.Count >= 1)
 					{
@@ -361,12 +372,14 @@ namespace SELTARIX.Mobile
 						{
 							// Shown fields and widths are comma lists paired by position, and
 							// every width must parse as an integer, e.g. "Id,Name" with "40,150".
+							// The caller-SQL constructors give no widths: each field then gets
+							// seven pixels per character of its name, as below.
 							fields = fieldsToShow.Split(',');
-							string [] stringarray = widthsToShow.Split(',');
+							string [] stringarray = widthsToShow != null ? widthsToShow.Split(',') : fields;
 							widths = new int[stringarray.Length];
 							for(int i = 0;i < stringarray.Length;i++)
 							{
-								widths[i] = Convert.ToInt32(stringarray[i]);
+								widths[i] = widthsToShow != null ? Convert.ToInt32(stringarray[i]) : stringarray[i].Trim().Length * 7;
 							}
 						}
 						else
@@ -385,9 +398,14 @@ namespace SELTARIX.Mobile
 							}
 						}
 						// Headers are built only once. Later searches reuse them, so the shown
-						// fields must stay the same.
+						// fields must stay the same. The caller-SQL constructors give no key
+						// field: the first shown field, the item text, is the key.
 						if(listView1.Columns.Count == 0)
 						{
+							if(fieldKey == null)
+							{
+								fieldKey = fields[0].Trim();
+							}
 							for(int i =0;i<fields.Length;i++)
 							{
 								ColumnHeader c = new ColumnHeader();
@@ -455,20 +473,22 @@ namespace SELTARIX.Mobile
 		{
 			if(dt != null && dt.Rows.Count >= 1)
 			{
+				// No selection, or a key that cannot be parsed or found, leaves RowFound null and
+				// Save disabled. Save is enabled only once the row is found.
+				rowFound = null;
+				buttonWindowSave1.Enabled = false;
 				try
 				{
-					// Failure to parse the key or find the row leaves RowFound unchanged. Save is
-					// enabled before the lookup.
 					int idx = listView1.SelectedIndices[0];
 					int idNo = Convert.ToInt32(listView1.Items[idx].SubItems[0].Text);
 					// Select returns an empty array when nothing matches, so rows[0] then throws
 					// into the catch.
 					DataRow[] rows = dt.Select(fieldKey.Trim()  + " = " + idNo.ToString());
-					buttonWindowSave1.Enabled = true;
 					if(rows != null)
 					{
 						rowFound = rows[0];
 					}
+					buttonWindowSave1.Enabled = true;
 				}
 				catch(Exception) 
 				{
@@ -520,8 +540,11 @@ namespace SELTARIX.Mobile
 		{
 			if(e.KeyChar == 13)
 			{
-				// Closes with OK whatever RowFound holds.
-				DialogResult = DialogResult.OK;
+				// Closes with OK only once a row has been picked, as Enter on the form does.
+				if(rowFound != null)
+				{
+					DialogResult = DialogResult.OK;
+				}
 			}
 		}
         #endregion

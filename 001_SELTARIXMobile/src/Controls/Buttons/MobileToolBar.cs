@@ -1040,12 +1040,15 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 // Si contamos registros, recuperamos el primero
                 if (table.Rows.Count >= 1)
                 {
-                    // With zero rows, activeRecord keeps its earlier value, but ActiveRowChanged
-                    // is still raised.
                     activeRecord = table.Rows[0];
 
                     // Indice del registro activo
                     activeRecordIndex = 0;
+                }
+                else
+                {
+                    // With zero rows there is no active row: ActiveRowChanged is raised with null.
+                    activeRecord = null;
                 }
 
                 // Propagación del evento
@@ -1420,6 +1423,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 System.Diagnostics.Process p1 = new System.Diagnostics.Process();
                 p1.StartInfo.FileName = exec;
                 p1.Start();
+                p1.Dispose();
                 
             }
 

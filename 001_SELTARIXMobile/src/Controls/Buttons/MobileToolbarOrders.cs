@@ -30,6 +30,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
         {
             set{
                 this.estado = value;
+                this.refreshButtons();
             }
             get{
                 return this.estado;
