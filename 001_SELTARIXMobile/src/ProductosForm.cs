@@ -356,8 +356,8 @@ WHERE        (Producto.Inhabilitado = 'False') AND (ProductoListaPrecioItem.Prec
                 this.cantidad.PedidoBonificacion = Convert.ToDouble(itemModificando.SubItems[4].Text);
                 this.cantidad.ShowDialog();
 
-                // On OK with a quantity of 0, the Cant column shows 0 but the existing order row
-                // is left unchanged.
+                // On OK with a quantity of 0, the product's plain order row is removed and its
+                // line goes back to black.
                 if (this.cantidad.DialogResult == System.Windows.Forms.DialogResult.OK)
                 {
                     listItems.Items[itemModificando.Index].SubItems[0].Text = cantidad.PedidoCantidad.ToString();
@@ -367,16 +367,20 @@ WHERE        (Producto.Inhabilitado = 'False') AND (ProductoListaPrecioItem.Prec
                         listItems.Items[itemModificando.Index].ForeColor = Color.Blue;
                         addmodifyitem(rp, cantidad.PedidoCantidad, cantidad.PedidoBonificacion);
                     }
+                    else
+                    {
+                        foreach (DataRow dr in pedidoItem.Select("ProductoID = " + rp.ProductoID.ToString() + " AND ComboID = 0")) { pedidoItem.Rows.Remove(dr); }
+                        UnColorItemListView(rp.ProductoID.ToString());
+                    }
 			    }
             }
 		}
 
         private void addmodifyitem(RegistroProducto rp, int cantidad, double descuento)
 		{
-            // The match is on ProductoID alone, with no ComboID filter, so a combo row for the
-            // same product could be picked as the one to update. Two or more matches fall through
-            // and add another row.
-            DataRow[] drs = pedidoItem.Select("ProductoID = " + rp.ProductoID.ToString());
+            // Only the product's plain row (ComboID 0) is updated; combo rows for the same product
+            // are left as they are.
+            DataRow[] drs = pedidoItem.Select("ProductoID = " + rp.ProductoID.ToString() + " AND ComboID = 0");
             if (drs.Length == 1)
 			{
                 drs[0]["PedidoID"] = this.pedidoID;
@@ -409,8 +413,8 @@ WHERE        (Producto.Inhabilitado = 'False') AND (ProductoListaPrecioItem.Prec
 
         /// <summary>
         /// Builds the ID by padding the order ID to 7 digits, adding "0" and then HHmmss. For order
-        /// 42 at 09:05:07 this gives 00000420090507, read as 420090507. Two rows added in the same
-        /// second of the same order get the same ID.
+        /// 42 at 09:05:07 this gives 00000420090507, read as 420090507. An ID already in the order
+        /// is raised by one until it is free.
         /// </summary>
         private Int64 getNewItemID()
         {
@@ -419,6 +423,7 @@ WHERE        (Producto.Inhabilitado = 'False') AND (ProductoListaPrecioItem.Prec
             stime = DateTime.Now.Hour.ToString().PadLeft(2, '0') + DateTime.Now.Minute.ToString().PadLeft(2, '0') + DateTime.Now.Second.ToString().PadLeft(2, '0');
             // An order ID of more than 7 digits is not cut down, so the string grows longer.
             rdo = Convert.ToInt64(this.pedidoID.ToString().Trim().PadLeft(7, '0') + "0" + stime);
+            while (pedidoItem.Select("PedidoItemID = " + rdo.ToString()).Length > 0) { rdo++; }
             return rdo;
          }
 
@@ -448,12 +453,17 @@ WHERE        (Producto.Inhabilitado = 'False') AND (ProductoListaPrecioItem.Prec
                 SqlCeCommand cmd = new SqlCeCommand(sSQL, database.Connection);
                 cmd.Parameters.AddWithValue("@ProductoID", Convert.ToInt32(listItems.Items[listItems.SelectedIndices[0]].SubItems[5].Text));
                 object rdo = cmd.ExecuteScalar();
+                cmd.Dispose();
 
                 // ExecuteScalar returns null when there is no matching product, and ToString then
-                // throws. When the description is empty, the previous text stays in the box.
+                // throws. An empty description clears the box.
                 if (rdo.ToString().Trim().Length > 0)
                 {
                     txtDescripcionLarga.Text = rdo.ToString();
+                }
+                else
+                {
+                    txtDescripcionLarga.Text = string.Empty;
                 }
             }
         }
@@ -464,7 +474,7 @@ WHERE        (Producto.Inhabilitado = 'False') AND (ProductoListaPrecioItem.Prec
 
         private void addModifyItemOneOnly(int productoID, double pFinal, int cantidad, double descuento)
         {
-            DataRow[] drs = pedidoItem.Select("ProductoID = " + productoID.ToString());
+            DataRow[] drs = pedidoItem.Select("ProductoID = " + productoID.ToString() + " AND ComboID = 0");
 
             if (drs.Length == 1)
             {
@@ -546,7 +556,7 @@ WHERE        (Producto.Inhabilitado = 'False') AND (ProductoListaPrecioItem.Prec
             string sCantidad = "0";
             string rdo = desc.Trim().ToUpper();
 
-            if (rdo.Contains('(') || rdo.Contains(')'))
+            if ((rdo.Contains('(') || rdo.Contains(')')) && rdo.IndexOf(')') >= rdo.IndexOf('(') + 2)
             {
                 if (rdo.Contains("(C"))
                 {

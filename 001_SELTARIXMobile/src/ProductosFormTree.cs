@@ -75,8 +75,8 @@ namespace SELTARIX.Mobile
 
         /// <summary>
         /// Builds an item ID from the order ID padded to seven digits, a zero, then HHmmss.
-        /// Example: order 42 at 09:05:07 gives 00000420090507, that is 420090507. Two items created
-        /// in the same second get the same ID.
+        /// Example: order 42 at 09:05:07 gives 00000420090507, that is 420090507. An ID already in
+        /// the order is raised by one until it is free.
         /// </summary>
         private long getNewItemID()
         {
@@ -84,6 +84,7 @@ namespace SELTARIX.Mobile
             string pid;
             pid = System.DateTime.Now.Hour.ToString().PadLeft(2, '0') + System.DateTime.Now.Minute.ToString().PadLeft(2, '0') + System.DateTime.Now.Second.ToString().PadLeft(2, '0');
             newid = Convert.ToInt64(pedidoID.ToString().Trim().PadLeft(7, '0') + "0" + pid);
+            while (pedidoItem.Select("PedidoItemID = " + newid.ToString()).Length > 0) { newid++; }
             return newid;
         }
 
@@ -98,13 +99,12 @@ namespace SELTARIX.Mobile
         {
         }
         /// <summary>
-        /// Sets the quantity for a product rather than adding to it: an existing single row for the
-        /// product is overwritten, otherwise a new row is added. If more than one row matches,
-        /// another row is added.
+        /// Sets the quantity for a product rather than adding to it: its existing plain row (ComboID
+        /// 0) is overwritten, otherwise a new row is added. Combo rows are left as they are.
         /// </summary>
         private void addModifyItemOneOnly(int productoID, double pFinal, int cantidad, double descuento)
         {
-            DataRow[] producByte = this.pedidoItem.Select("ProductoID = " + productoID.ToString());
+            DataRow[] producByte = this.pedidoItem.Select("ProductoID = " + productoID.ToString() + " AND ComboID = 0");
             if (producByte.Length == 1)
             {
                 // The existing row also gets a new time-based ID on every change.
@@ -137,7 +137,8 @@ namespace SELTARIX.Mobile
 
         private void modificarItemAgregarCantidad(int cantidad)
         {
-            if (this.selectProductUserControl1.ProductoActualSeleccionado != null)
+            // Zero quantities are ignored, so a failed case-size parse writes nothing.
+            if (this.selectProductUserControl1.ProductoActualSeleccionado != null && cantidad > 0)
             {
                 itemModificando = null;
                 itemModificando = this.selectProductUserControl1.ProductoActualSeleccionado;
@@ -161,8 +162,7 @@ namespace SELTARIX.Mobile
                 case ButtonButton26x21Type.xC:
                     if (this.selectProductUserControl1.DescripcionLargaActual.Trim().Length > 0)
                     {
-                        // A quantity of 0 from a description without a case size is still written
-                        // to the order.
+                        // A description without a case size gives 0, which writes nothing.
                         this.modificarItemAgregarCantidad(this.getCantXBulto(this.selectProductUserControl1.DescripcionLargaActual));
                     }
                     break;
@@ -178,7 +178,7 @@ namespace SELTARIX.Mobile
             short cantxbulto = 0;
             string cantxbstr = "0";
             string dn = desc.Trim().ToUpper();
-            if (dn.Contains('(') || dn.Contains(')'))
+            if ((dn.Contains('(') || dn.Contains(')')) && dn.IndexOf(')') >= dn.IndexOf('(') + 2)
             {
                 if (dn.Contains("(C"))
                 {

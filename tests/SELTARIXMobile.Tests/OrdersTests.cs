@@ -332,5 +332,62 @@ namespace SELTARIX.Mobile.Tests
             Assert.Equal(new object[] { 1200034, 12, 1446.0 }, new object[] { Convert.ToInt32(items.Rows[1]["ProductoID"]), Convert.ToInt32(items.Rows[1]["Cantidad"]), Convert.ToDouble(items.Rows[1]["SubTotal"]) });
             terminar();
         }
+
+        [Fact]
+        public void ThePickerLeavesAComboRowAloneAndAQuantityOfZeroTakesTheProductOut()
+        {
+            ejecutar("INSERT INTO Pedido VALUES (5000001, 101, '2026-03-01 10:00:00', 5, 1, 720.5, '')",
+                "INSERT INTO PedidoItem VALUES (1, 5000001, 1200034, 3, 1, 0, 120.5, 120.5)",
+                "INSERT INTO PedidoItem VALUES (2, 5000001, 1200035, 0, 2, 0, 600, 300)");
+            abrirPedidos();
+            clic(barra, "buttonEdit1");
+            foreach (string[] paso in new[] { new[] { "GALLETITAS DULCES", "2" }, new[] { "GALLETITAS DULCES", "4" }, new[] { "ACEITE GIRASOL", "0" } })
+            {
+                cuando<ProductosForm>(f => activar(Formularios.Campo<ListView>(f, "listItems"), paso[0]));
+                cuando<ProductoCantidadForm>(f => { Formularios.Campo<TextBox>(f, "txtCantidad").Text = paso[1]; clic(f, "buttonOk"); });
+            }
+            cuando<ProductosForm>(f => clic(f, "button26x261"));
+            clic(pedido, "btnAddItems");
+
+            DataTable items = barra.TableItems;
+            Assert.Equal(2, items.Rows.Count);
+            Assert.Equal(1, Convert.ToInt32(items.Select("ProductoID = 1200034 AND ComboID = 3")[0]["Cantidad"]));
+            Assert.Equal(4, Convert.ToInt32(items.Select("ProductoID = 1200034 AND ComboID = 0")[0]["Cantidad"]));
+            Assert.Equal("602.5", dato(pedido, "lblTotal"));
+            terminar();
+        }
+
+        [Fact]
+        public void ThePickersXcTakesThePackSizeOfTheSelectedProductOnly()
+        {
+            ejecutar("INSERT INTO Producto VALUES (1200036, 1, 1, '', 'AZUCAR', '', 'False', 10, 10, 'False', '', '', 0)",
+                "INSERT INTO Producto VALUES (1200037, 1, 1, 'BIZCOCHOS 300G (C12', 'BIZCOCHOS', '', 'False', 12, 12, 'False', '', '', 0)",
+                "INSERT INTO ProductoListaPrecioItem VALUES (6, 1, 1200036, 80)", "INSERT INTO ProductoListaPrecioItem VALUES (7, 1, 1200037, 95)");
+            abrirPedidos();
+            clic(barra, "buttonNew1");
+            string descripcion = null;
+            cuando<ProductosForm>(f =>
+            {
+                Action<string> seleccionar = texto =>
+                {
+                    foreach (ListViewItem item in Formularios.Campo<ListView>(f, "listItems").Items) { if (item.SubItems[1].Text == texto) { item.Selected = true; } }
+                };
+                seleccionar("GALLETITAS DULCES");
+                // AZUCAR has no long description: the box empties and xC adds nothing.
+                seleccionar("AZUCAR");
+                descripcion = Formularios.Campo<TextBox>(f, "txtDescripcionLarga").Text;
+                Formularios.Campo<Button>(f, "button3").PerformClick();
+                // An unclosed "(C12": the warning, no crash.
+                seleccionar("BIZCOCHOS");
+                Formularios.Campo<Button>(f, "button3").PerformClick();
+                clic(f, "button26x261");
+            });
+            clic(pedido, "btnAddItems");
+
+            Assert.Equal("", descripcion);
+            Assert.Empty(barra.TableItems.Rows);
+            Assert.Equal(new[] { "El producto no tiene Cant X Bulto, avisar a oficina de facturacion!" }, mensajes);
+            terminar();
+        }
     }
 }

@@ -141,8 +141,10 @@ namespace SELTARIX.Mobile.Tests
         }
 
         [Fact]
-        public void XcOnAProductWithNoPackSizeWarnsAndStillWritesALineOfZero()
+        public void XcOnAProductWithNoPackSizeOrAnUnclosedOneWarnsAndLeavesTheOrderAsItWas()
         {
+            producto(203, 2, "FIDEOS", "FIDEOS 500G (C20", "False", 1.1);
+            producto(204, 2, "SAL", "SAL FINA 12C) (NUEVA)", "False", 0.9);
             ProductosFormTree picker = new ProductosFormTree();
             picker.LoadDataBaseReference(ref db, ref cfg);
             db.Buscar("PedidoItem", "PedidoID = 5");
@@ -150,22 +152,29 @@ namespace SELTARIX.Mobile.Tests
             picker.PedidoID = 5;
             picker.Show();
 
-            bool aviso = false;
+            int avisos = 0;
             Timer timer = new Timer();
             timer.Interval = 200;
             timer.Tick += delegate
             {
                 foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
                 {
-                    if (f.GetType().Name.Contains("MessageBox")) { aviso = true; f.Close(); }
+                    if (f.GetType().Name.Contains("MessageBox")) { avisos++; f.Close(); }
                 }
             };
             timer.Start();
             pulsarEn(picker, 202, "buttonxC");
+            Assert.Empty(picker.PedidoItem.Rows);
+            pulsarEn(picker, 202, "buttonx6");
+            pulsarEn(picker, 202, "buttonxC");
+            // No closing parenthesis, or one before the opening one: the same warning, no crash.
+            pulsarEn(picker, 203, "buttonxC");
+            pulsarEn(picker, 204, "buttonxC");
             timer.Dispose();
 
-            Assert.True(aviso);
-            Assert.Equal(0, System.Convert.ToInt32(linea(picker.PedidoItem, 202)["Cantidad"]));
+            Assert.Equal(4, avisos);
+            Assert.Equal(6, System.Convert.ToInt32(linea(picker.PedidoItem, 202)["Cantidad"]));
+            Assert.Single(picker.PedidoItem.Rows);
             picker.Close();
             db.Close();
         }
