@@ -76,6 +76,7 @@ namespace SELTARIX.Mobile
             lblDescripcion.Data = producto.DescripcionLarga;
             lblUnidades.Data = producto.Unidades.ToString();
             lblUnidadesCaja.Data = producto.UnidadesPorCaja.ToString();
+            lblDescripcionExtra.Data = producto.DescripcionExtra;
         }
 
         public void LoadPropiedades(int pid, string rc, double pu, string de, short uni, short uc)

@@ -12,6 +12,7 @@ namespace SELTARIX.Mobile
         
 
         private bool smallScreen;
+        private bool unitVisible;
         private RegistroProducto registroActual;
         private bool visiblenoexiste;
         private DisplayColorSet color;
@@ -91,22 +92,23 @@ namespace SELTARIX.Mobile
         }
 
         /// <summary>
-        /// A blank value is stored as "0". A value that is not a number, or no RegistroActual yet,
-        /// leaves the display as it was.
+        /// A blank value is stored as "0". A value that is not a number is not stored and leaves
+        /// the display as it was; with no RegistroActual yet the value is kept for the next one.
         /// </summary>
         public string Bonificacion
         {
             get{return bonificacion;}
             set
             {
-                bonificacion=value;
-                if(bonificacion.Trim()=="")
+                string valor=value;
+                if(valor.Trim()=="")
                 {
-                    bonificacion="0";
+                    valor="0";
                 }
                 try
                 {
-                    Convert.ToDouble(bonificacion);
+                    Convert.ToDouble(valor);
+                    bonificacion=valor;
                     this.loadControles();
                 }
                 catch (Exception)
@@ -152,13 +154,17 @@ namespace SELTARIX.Mobile
                 this.lblDisplayUnit.Top=81;
                 this.priceDisplayUnit.Top=96;
                 this.Height=161;
-                
+                this.lblDisplayBox.Visible=true;
+                this.priceDisplayBox.Visible=true;
+                this.lblDisplayUnit.Visible=true;
+                this.priceDisplayUnit.Visible=true;
 
             }
         }
 
         private void setUnitVisible(bool state)
         {
+            this.unitVisible=state;
             this.lblDisplayBox.Visible=!state;
             this.priceDisplayBox.Visible=!state;
             this.lblDisplayUnit.Visible=state;
@@ -170,8 +176,9 @@ namespace SELTARIX.Mobile
         /// </summary>
         private void loadPropiedades()
         {
-            this.lblDisplayBox.Visible=true;
-            this.lblDisplayUnit.Visible=true;
+            // In small mode only the label of the display shown comes back.
+            this.lblDisplayBox.Visible=!(smallScreen && unitVisible);
+            this.lblDisplayUnit.Visible=!smallScreen || unitVisible;
             this.VisibleNoExiste=false;
             if(this.lista==ListType.General)
             { recargoLista= 0; }
@@ -222,8 +229,8 @@ namespace SELTARIX.Mobile
 
             int units=1;
             string prueba="";
-            // When the item is not sold by unit, the unit display uses the whole box price, and
-            // the label shows the rounded per-unit figure.
+            // When the item is not sold by unit, the unit display uses the whole box price less
+            // the box discount, and the label shows the rounded per-unit figure.
             if(this.registroActual.VentaPorUnidad)
             {
                 units=this.registroActual.Unidades;
@@ -233,7 +240,7 @@ namespace SELTARIX.Mobile
                 units=1;
             }
             
-            priceDisplayUnit.Value = (this.registroActual.PrecioFinalBulto+recargo)/units-boni_unidad;
+            priceDisplayUnit.Value = (this.registroActual.PrecioFinalBulto+recargo)/units-boni_parcial/units;
             if (this.registroActual.VentaPorUnidad == false)
             {
              prueba = "$" + Math.Round(((this.registroActual.PrecioFinalBulto+recargo) / this.registroActual.Unidades-boni_unidad), 2).ToString();

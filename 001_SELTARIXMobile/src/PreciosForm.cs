@@ -335,6 +335,7 @@ namespace SELTARIX.Mobile
                 // ExecuteScalar returns the first column of the first row, so only the ProductoID
                 // is used. If several rows share the code, the first one returned is taken.
                 object value = sqlCmd.ExecuteScalar();
+                sqlCmd.Dispose();
                 if (value != null)
                 {
                     encontro = true;
@@ -352,6 +353,7 @@ namespace SELTARIX.Mobile
                     SqlCeCommand cmdNuevos = new SqlCeCommand(sqlQuery, this.vdDatabase.Connection);
                     cmdNuevos.Parameters.AddWithValue("@CodigoBarra", barCode.Trim());
                     object valueNew = cmdNuevos.ExecuteScalar();
+                    cmdNuevos.Dispose();
                     if (valueNew != null)
                     {
                         encontro = true;
@@ -375,6 +377,8 @@ namespace SELTARIX.Mobile
                     DataTable dtBuscar = new DataTable("Buscar");
                     SqlCeDataAdapter sqlAd = new SqlCeDataAdapter(sqlCmd2);
                     sqlAd.Fill(dtBuscar);
+                    sqlAd.Dispose();
+                    sqlCmd2.Dispose();
 
                     // Exactly one row is required. Zero rows, or duplicate ProductoIDs, are
                     // treated as not found.
@@ -407,6 +411,8 @@ namespace SELTARIX.Mobile
                 DataTable dtBuscar = new DataTable("Buscar");
                 SqlCeDataAdapter sqlAd = new SqlCeDataAdapter(sqlCmd);
                 sqlAd.Fill(dtBuscar);
+                sqlAd.Dispose();
+                sqlCmd.Dispose();
 
                 if (dtBuscar.Rows.Count == 1)
                 {
@@ -430,6 +436,7 @@ namespace SELTARIX.Mobile
                     encontro_row = f.RowFound;
                     txtDescripcion.Text = f.RowFound["DescripcionLarga"].ToString().Trim() + " (" + f.RowFound["UnidadesCaja"].ToString().Trim() + "u)";
                 }
+                f.Dispose();
             
             }
 
@@ -525,7 +532,8 @@ namespace SELTARIX.Mobile
 
         private void buttonBigSave1_ButtonClick(object sender, ButtonBaseClickedEventArgs e)
         {
-            if (txtBarra.Text.Trim() != "")
+            // With no product found yet there is nothing to link the code to.
+            if (txtBarra.Text.Trim() != "" && ultimoUsado != null)
             {
                 string SQLInsert = "INSERT INTO NuevosCodigos (ProductoID, CodigoBarra) "
                     + " VALUES (" + ultimoUsado.ProductoID.ToString() + ", @CodigoBarra )";

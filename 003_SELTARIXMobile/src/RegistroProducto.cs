@@ -20,6 +20,7 @@ namespace SELTARIX.Mobile
         #region Variables Privadas
         private int productoID;
         private string descripcionLarga;
+        private string descripcionExtra;
         private string rub_cod;
         private double precioFinalBulto;
         private short unidades;
@@ -40,6 +41,11 @@ namespace SELTARIX.Mobile
         {
             get { return this.descripcionLarga; }
             set { this.descripcionLarga = value; }
+        }
+        public string DescripcionExtra
+        {
+            get { return this.descripcionExtra; }
+            set { this.descripcionExtra = value; }
         }
         /// <summary>
         /// Rubro y codigo del producto, "rubro/codigo": ProductoID 1200034 gives "12/34", the form
@@ -156,6 +162,7 @@ namespace SELTARIX.Mobile
         {
             this.productoID = 0;
             this.descripcionLarga = string.Empty;
+            this.descripcionExtra = string.Empty;
             this.rub_cod = string.Empty;
             this.precioFinalBulto = 0;
             this.unidades = 0;
@@ -171,7 +178,7 @@ namespace SELTARIX.Mobile
             // The import writes the bit as the text "True"/"False". SQL Server Compact turns it into
             // 1/0 and the SQLite stand-in keeps the text, which its reader then gives back as false;
             // comparing in SQL reads it right on both.
-            string sql = "SELECT DescripcionLarga, UnidadesCaja, " +
+            string sql = "SELECT DescripcionLarga, DescripcionExtra, UnidadesCaja, " +
                 "CASE WHEN VentaPorUnidad = 'True' OR VentaPorUnidad = 1 THEN 1 ELSE 0 END AS VentaPorUnidad " +
                 "FROM Producto WHERE ProductoID = @ProductoID";
             SqlCeCommand cmd = new SqlCeCommand(sql, conn);
@@ -188,6 +195,10 @@ namespace SELTARIX.Mobile
             {
                 this.descripcionLarga = dr["DescripcionLarga"].ToString().Trim();
                 this.unidadesPorCaja = cantidadPorBulto(this.descripcionLarga);
+            }
+            if (dr["DescripcionExtra"] != DBNull.Value)
+            {
+                this.descripcionExtra = dr["DescripcionExtra"].ToString().Trim();
             }
             if (dr["UnidadesCaja"] != DBNull.Value)
             {

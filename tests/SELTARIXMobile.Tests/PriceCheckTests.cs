@@ -25,6 +25,19 @@ namespace SELTARIX.Mobile.Tests
             db.Close();
         }
 
+        /// <summary>Adds product 12/35, sold only by the box of 10 at 3200, with an extra description.</summary>
+        private static void sembrarCaja()
+        {
+            VDMobileDataBase db = new VDMobileDataBase();
+            db.Open();
+            foreach (string sql in new[] {
+                "INSERT INTO Producto (ProductoID, MarcaID, FamiliaID, DescripcionLarga, DescripcionCorta, DescripcionExtra, Inhabilitado, UnidadesCajaMadre, UnidadesCaja, VentaPorUnidad, Ubicacion, CodigoFabrica, ProveedorID) " +
+                    "VALUES (1200035, 1, 1, 'YERBA MATE 1 KG', 'YERBA', 'Sin stock', 'False', 10, 10, 'False', '', '', 0)",
+                "INSERT INTO ProductoListaPrecioItem (PrecioItemID, PrecioID, ProductoID, PrecioFinal) VALUES (2, 1, 1200035, 3200)" })
+                new SqlCeCommand(sql, db.Connection).ExecuteNonQuery();
+            db.Close();
+        }
+
         private static T control<T>(Control padre, string nombre) where T : Control
         {
             return (T)padre.Controls.Find(nombre, true)[0];
@@ -118,6 +131,87 @@ namespace SELTARIX.Mobile.Tests
                 Assert.Equal(0, control<TabControl>(f, "tabControl1").SelectedIndex);
                 Assert.Null(escanear(f, "7790009999999"));
                 Assert.Equal("GALLETITAS DULCES (C12) (12u)", control<TextBox>(f, "txtDescripcion").Text);
+                f.Close();
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void ABoxOnlyProductShowsTheBoxDiscountOnItsUnitDisplayAndADiscountThatIsNotANumberIsNotKept()
+        {
+            sembrar();
+            sembrarCaja();
+            using (Mainform main = new Mainform(""))
+            {
+                PreciosForm f = abrirPrecios(main);
+                control<TextBox>(f, "txtBonificacion").Text = "5";
+                Assert.Null(escanear(f, "12/35"));
+                Assert.Equal(3040, precio(f, "precioUserControl1", "priceDisplayBox"));
+                // Sold only by the box, the unit display shows the box at its discounted price.
+                Assert.Equal(3040, precio(f, "precioUserControl1", "priceDisplayUnit"));
+
+                // "." on its way to ".5" keeps the 5 for the next scan.
+                control<TextBox>(f, "txtBonificacion").Text = ".";
+                Assert.Null(escanear(f, "12/35"));
+                Assert.Equal(3040, precio(f, "precioUserControl1", "priceDisplayBox"));
+                f.Close();
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void OnASmallScreenOnlyTheLabelOfThePriceShownIsVisible()
+        {
+            sembrar();
+            using (Mainform main = new Mainform(""))
+            {
+                PreciosForm f = abrirPrecios(main);
+                PrecioUserControl general = control<PrecioUserControl>(f, "precioUserControl1");
+                // What the form's Load does on a screen 240 pixels high.
+                general.SmallScreen = true;
+                Assert.Null(escanear(f, "12/34"));
+                Assert.True(control<Label>(general, "lblDisplayUnit").Visible);
+                Assert.False(control<Label>(general, "lblDisplayBox").Visible);
+
+                control<Button>(general, "btnCaja").PerformClick();
+                Assert.Null(escanear(f, "12/34"));
+                Assert.True(control<Label>(general, "lblDisplayBox").Visible);
+                Assert.False(control<Label>(general, "lblDisplayUnit").Visible);
+                f.Close();
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void SavingOnTheNuevoTabBeforeAnyProductIsFoundStoresNothing()
+        {
+            sembrar();
+            using (Mainform main = new Mainform(""))
+            {
+                PreciosForm f = abrirPrecios(main);
+                Assert.Equal("NO EXISTE", escanear(f, "7790009999999"));
+                tocar(control<Button26x21>(control<PrecioUserControl>(f, "precioUserControl1"), "buttonNoExist1"));
+                tocar(control<ButtonWindowSave>(f, "buttonBigSave1"));
+                Assert.Equal(2, control<TabControl>(f, "tabControl1").SelectedIndex);
+                Assert.Equal("NO EXISTE", escanear(f, "7790009999999"));
+                f.Close();
+                main.Close();
+            }
+        }
+
+        [Fact]
+        public void TheNuevoTabShowsTheExtraDescriptionOfTheProductFound()
+        {
+            sembrar();
+            sembrarCaja();
+            using (Mainform main = new Mainform(""))
+            {
+                PreciosForm f = abrirPrecios(main);
+                Assert.Null(escanear(f, "12/35"));
+                control<TabControl>(f, "tabControl1").SelectedIndex = 2;
+                MostrarProductoUserControl mostrar = control<MostrarProductoUserControl>(f, "mostrarProductoUserControl1");
+                mostrar.ShowDescripcionExtra = true;
+                Assert.Equal("Sin stock", control<LabelData>(mostrar, "lblDescripcionExtra").Data);
                 f.Close();
                 main.Close();
             }
