@@ -603,9 +603,9 @@ WHERE        (Producto.Inhabilitado = 'False') AND (ProductoListaPrecioItem.Prec
                 ultimousado = e.SelectedChar;
                 for (int i = 0; i < this.listItems.Items.Count; i++)
                 {
-                    // Substring(0, 1) throws on an empty description. Matching is case-sensitive
-                    // and compares against the letter as sent.
-                    if (this.listItems.Items[i].SubItems[1].Text.Trim().Substring(0, 1) == e.SelectedChar)
+                    // An empty description matches no letter. Matching is case-sensitive and
+                    // compares against the letter as sent.
+                    if (this.listItems.Items[i].SubItems[1].Text.Trim().StartsWith(e.SelectedChar, StringComparison.Ordinal))
                     {
                         this.listItems.Focus();
                         this.listItems.Items[i].Focused = true;

@@ -364,6 +364,9 @@ namespace SELTARIX.Mobile.Tests
         [Fact]
         public void ThePickersLetterStripQuickButtonsAndFamilies()
         {
+            // A product with no short description heads the list; the letters pass over it.
+            ejecutar("INSERT INTO Producto VALUES (1200036, 1, 1, 'SIN NOMBRE CORTO', '', '', 'False', 1, 1, 'False', '', '', 0)",
+                "INSERT INTO ProductoListaPrecioItem VALUES (6, 1, 1200036, 10)");
             abrirPedidos();
             clic(barra, "buttonNew1");
             cuando<ProductosForm>(f =>
