@@ -62,7 +62,8 @@ namespace SELTARIX.Mobile.Tests
 
         /// <summary>
         /// Runs accion, answering every modal window of type T it opens (a message) by closing it;
-        /// returns the text of each one's label, or its title where it has none.
+        /// returns the text of each one's label, or its title where it has none (Mono's message box
+        /// keeps its text in the field msgbox_text, with no label).
         /// </summary>
         internal static List<string> Mensajes<T>(Action accion) where T : Form
         {
@@ -76,6 +77,8 @@ namespace SELTARIX.Mobile.Tests
                     if (!(f is T) || !f.Modal) continue;
                     string texto = f.Text;
                     foreach (Control c in f.Controls) if (c is Label) texto = c.Text;
+                    FieldInfo caja = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (caja != null) texto = (string)caja.GetValue(f);
                     textos.Add(texto);
                     f.Close();
                 }

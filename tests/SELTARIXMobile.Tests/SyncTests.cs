@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlServerCe;
 using System.IO;
@@ -114,29 +113,6 @@ namespace SELTARIX.Mobile.Tests
             return Mensajes<Form>(() => boton.PerformClick()).Count;
         }
 
-        /// <summary>Clicks button, closing the message boxes (MessageBox.Show) it shows; returns their
-        /// texts, which Mono's message box keeps in its field msgbox_text and draws, with no label.</summary>
-        private static List<string> avisos(Button boton)
-        {
-            List<string> textos = new List<string>();
-            Timer timer = new Timer();
-            timer.Interval = 200;
-            timer.Tick += delegate
-            {
-                foreach (Form f in new System.Collections.ArrayList(Application.OpenForms))
-                {
-                    FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    if (texto == null) continue;
-                    textos.Add((string)texto.GetValue(f));
-                    f.Close();
-                }
-            };
-            timer.Start();
-            try { boton.PerformClick(); }
-            finally { timer.Dispose(); }
-            return textos;
-        }
-
         [Fact]
         public void SyncSendsTheOrdersLoadsTheCatalogueAndEmptiesTheOrderTables()
         {
@@ -228,7 +204,7 @@ namespace SELTARIX.Mobile.Tests
             Assert.Equal("2 pedidos del " + fecha.ToString("dd/MM/yyyy HH:mm", System.Globalization.CultureInfo.InvariantCulture) + " Hs.", Formularios.Campo<Label>(sync, "lblPedidos").Text);
 
             Button reenviar = Formularios.Campo<Button>(sync, "btnReenviar");
-            Assert.Equal(new[] { "Re-envio Ok!" }, avisos(reenviar));
+            Assert.Equal(new[] { "Re-envio Ok!" }, Mensajes<Form>(() => reenviar.PerformClick()));
 
             Assert.Equal(2, pedidosRecibidos().Tables["Pedido"].Rows.Count);
             Assert.Equal(3, pedidosRecibidos().Tables["PedidoItem"].Rows.Count);
@@ -238,7 +214,7 @@ namespace SELTARIX.Mobile.Tests
 
             // A resend that does not reach the server says so.
             ServidorCaido();
-            string mensaje = Assert.Single(avisos(reenviar));
+            string mensaje = Assert.Single(Mensajes<Form>(() => reenviar.PerformClick()));
             Assert.StartsWith("Re-envio fallido", mensaje);
             Assert.True(reenviar.Enabled);
         }
