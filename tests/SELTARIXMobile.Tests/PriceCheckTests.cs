@@ -109,19 +109,26 @@ namespace SELTARIX.Mobile.Tests
         }
 
         [Fact]
-        public void ACategoryCodeFindsTheProductAndAnUnknownBarcodeLinkedOnTheNuevoTabFindsItNextTime()
+        public void ACategoryCodeFindsTheProductAndAnUnknownBarcodeLinkedOnTheNuevoTabOnceOneIsFoundFindsItNextTime()
         {
             sembrar();
             using (Mainform main = new Mainform(""))
             {
                 PreciosForm f = abrirPrecios(main);
+                Button26x21 noExiste = control<Button26x21>(control<PrecioUserControl>(f, "precioUserControl1"), "buttonNoExist1");
+                // Before any product is found there is nothing to link the code to.
+                Assert.Equal("NO EXISTE", escanear(f, "7790009999999"));
+                tocar(noExiste);
+                tocar(control<ButtonWindowSave>(f, "buttonBigSave1"));
+                Assert.Equal(2, control<TabControl>(f, "tabControl1").SelectedIndex);
+                control<TabControl>(f, "tabControl1").SelectedIndex = 0;
+
                 Assert.Null(escanear(f, "12/34"));
                 Assert.Equal("GALLETITAS DULCES (C12) (12u)", control<TextBox>(f, "txtDescripcion").Text);
                 Assert.Equal("12/34", control<Label>(control<PrecioUserControl>(f, "precioUserControl1"), "lblCodigo").Text);
 
                 Assert.Equal("NO EXISTE", escanear(f, "7790009999999"));
                 Assert.Equal("", control<TextBox>(f, "txtDescripcion").Text);
-                Button26x21 noExiste = control<Button26x21>(control<PrecioUserControl>(f, "precioUserControl1"), "buttonNoExist1");
                 Assert.True(noExiste.Visible);
                 tocar(noExiste);
                 Assert.Equal(2, control<TabControl>(f, "tabControl1").SelectedIndex);
@@ -137,7 +144,7 @@ namespace SELTARIX.Mobile.Tests
         }
 
         [Fact]
-        public void ABoxOnlyProductShowsTheBoxDiscountOnItsUnitDisplayAndADiscountThatIsNotANumberIsNotKept()
+        public void ABoxOnlyProductShowsTheBoxDiscountOnItsUnitDisplayADiscountThatIsNotANumberIsNotKeptAndTheExtraDescription()
         {
             sembrar();
             sembrarCaja();
@@ -154,6 +161,12 @@ namespace SELTARIX.Mobile.Tests
                 control<TextBox>(f, "txtBonificacion").Text = ".";
                 Assert.Null(escanear(f, "12/35"));
                 Assert.Equal(3040, precio(f, "precioUserControl1", "priceDisplayBox"));
+
+                // The Nuevo tab shows the product's extra description.
+                control<TabControl>(f, "tabControl1").SelectedIndex = 2;
+                MostrarProductoUserControl mostrar = control<MostrarProductoUserControl>(f, "mostrarProductoUserControl1");
+                mostrar.ShowDescripcionExtra = true;
+                Assert.Equal("Sin stock", control<LabelData>(mostrar, "lblDescripcionExtra").Data);
                 f.Close();
                 main.Close();
             }
@@ -177,41 +190,6 @@ namespace SELTARIX.Mobile.Tests
                 Assert.Null(escanear(f, "12/34"));
                 Assert.True(control<Label>(general, "lblDisplayBox").Visible);
                 Assert.False(control<Label>(general, "lblDisplayUnit").Visible);
-                f.Close();
-                main.Close();
-            }
-        }
-
-        [Fact]
-        public void SavingOnTheNuevoTabBeforeAnyProductIsFoundStoresNothing()
-        {
-            sembrar();
-            using (Mainform main = new Mainform(""))
-            {
-                PreciosForm f = abrirPrecios(main);
-                Assert.Equal("NO EXISTE", escanear(f, "7790009999999"));
-                tocar(control<Button26x21>(control<PrecioUserControl>(f, "precioUserControl1"), "buttonNoExist1"));
-                tocar(control<ButtonWindowSave>(f, "buttonBigSave1"));
-                Assert.Equal(2, control<TabControl>(f, "tabControl1").SelectedIndex);
-                Assert.Equal("NO EXISTE", escanear(f, "7790009999999"));
-                f.Close();
-                main.Close();
-            }
-        }
-
-        [Fact]
-        public void TheNuevoTabShowsTheExtraDescriptionOfTheProductFound()
-        {
-            sembrar();
-            sembrarCaja();
-            using (Mainform main = new Mainform(""))
-            {
-                PreciosForm f = abrirPrecios(main);
-                Assert.Null(escanear(f, "12/35"));
-                control<TabControl>(f, "tabControl1").SelectedIndex = 2;
-                MostrarProductoUserControl mostrar = control<MostrarProductoUserControl>(f, "mostrarProductoUserControl1");
-                mostrar.ShowDescripcionExtra = true;
-                Assert.Equal("Sin stock", control<LabelData>(mostrar, "lblDescripcionExtra").Data);
                 f.Close();
                 main.Close();
             }
