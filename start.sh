@@ -11,7 +11,7 @@ server=$!
 trap 'kill $server' EXIT
 # The code names its servers by host name; the proxy brings those names to the stand-in.
 export http_proxy=http://127.0.0.1:$port
-cd 001_SELTARIXMobile/bin/Debug/net48
+cd SELTARIXMobile/bin/Debug/net48
 if [ -n "${DISPLAY:-}" ]; then
   mono SELTARIXMobile.exe "$@"
 else
