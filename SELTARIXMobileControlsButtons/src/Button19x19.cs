@@ -22,8 +22,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
         public Button19x19(ButtonButton19x19Type bt)             
         {
             InitializeComponent();
-            // The extra semicolon is an empty statement.
-            alto = 19 ;;
+            alto = 19;
             ancho = 19;      
             btype = bt;
             setImage();

@@ -19,8 +19,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
         public ButtonXx18(ButtonXx18Type bt)
         {
             InitializeComponent();
-            // The double semicolon is an empty statement and has no effect.
-            alto = 18; ;
+            alto = 18;
             ancho = 18;
             btype = bt;
             setImage();
