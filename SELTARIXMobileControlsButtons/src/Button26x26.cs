@@ -118,7 +118,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 case ButtonButton26x26Type._Punto:
                     // Same pattern as the digits: normal and pressed images, with the normal image
                     // reused for the disabled state.
-                    this.ReDrawButton(Resources.___normal, Resources.___pressed, Resources.___normal, ancho, alto);
+                    this.ReDrawButton(Resources.punto_normal, Resources.punto_pressed, Resources.punto_normal, ancho, alto);
                     break;
                 case ButtonButton26x26Type.Pesos:
                     this.ReDrawButton(Resources.btn_pesos_normal, Resources.btn_pesos_pressed, Resources.btn_pesos_disabled, ancho, alto);

@@ -165,15 +165,15 @@ namespace SELTARIX.Mobile.Properties {
             }
         }
         
-        internal static System.Drawing.Bitmap ___normal {
+        internal static System.Drawing.Bitmap punto_normal {
             get {
-                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("___normal", resourceCulture)));
+                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("punto_normal", resourceCulture)));
             }
         }
         
-        internal static System.Drawing.Bitmap ___pressed {
+        internal static System.Drawing.Bitmap punto_pressed {
             get {
-                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("___pressed", resourceCulture)));
+                return ((System.Drawing.Bitmap)(ResourceManager.GetObject("punto_pressed", resourceCulture)));
             }
         }
         
