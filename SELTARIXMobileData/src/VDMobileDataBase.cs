@@ -13,7 +13,7 @@ namespace SELTARIX.Mobile
    {
        #region Variables Privadas
        private SqlCeConnection connection;
-       private DataTable dr;
+       private DataTable searchResults;
        private string database;
        private string connectionString;
        private bool opened;
@@ -29,8 +29,8 @@ namespace SELTARIX.Mobile
        /// </summary>
        public DataTable SearchResults
        {
-           get { return this.dr; }
-           set { this.dr = value; }
+           get { return this.searchResults; }
+           set { this.searchResults = value; }
        }
        public bool Opened
        {
@@ -448,11 +448,11 @@ namespace SELTARIX.Mobile
             if (!opened) { Open(); }
             try
             {
-                dr = new DataTable(tabla + "SearchResults");
+                searchResults = new DataTable(tabla + "SearchResults");
                 string sql = (condicion.Trim() != "") ? "SELECT * FROM " + tabla + " WHERE " + condicion : "SELECT * FROM " + tabla;
                 SqlCeCommand cmd = new SqlCeCommand(sql,connection);
                 SqlCeDataAdapter adp = new SqlCeDataAdapter(cmd);
-                adp.Fill(dr);
+                adp.Fill(searchResults);
                 adp.Dispose();
                 cmd.Dispose();
             }

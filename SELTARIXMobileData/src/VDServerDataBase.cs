@@ -13,7 +13,7 @@ namespace SELTARIX.Mobile
     {
         #region Variables Privadas
         private SqlConnection connection;
-        private DataTable dr;
+        private DataTable searchResults;
         private string database;
         private string connectionString;
         private bool opened;
@@ -29,8 +29,8 @@ namespace SELTARIX.Mobile
         /// </summary>
         public DataTable SearchResults
         {
-            get { return this.dr; }
-            set { this.dr = value; }
+            get { return this.searchResults; }
+            set { this.searchResults = value; }
         }
         public bool Opened
         {
@@ -72,11 +72,11 @@ namespace SELTARIX.Mobile
         {
             if (!opened) { Open(); }
             try {
-                dr = new DataTable(tabla.Trim() + "SearchResults");
+                searchResults = new DataTable(tabla.Trim() + "SearchResults");
                 string sql = (condicion.Trim() != "") ? "SELECT * FROM " + tabla + " WHERE " + condicion : "SELECT * FROM " + tabla;
                 SqlCommand cmd = new SqlCommand(sql, connection);
                 SqlDataAdapter adp = new SqlDataAdapter(cmd);			 
-                adp.Fill(dr);		
+                adp.Fill(searchResults);		
             } catch (Exception ex) {
                 MessageBox.Show(ex.Message);
             }
