@@ -8,16 +8,13 @@ namespace SELTARIX.Mobile
         {
             string server_url = GetServerUrl(server);
             string full_url = server_url + "conn_pda.aspx";
-            Uri url = new Uri(full_url);
-            return url;
+            return new Uri(full_url);
         }
 
         public static string GetServerUrl(string url)
         {
-            string server_url = url;
-
             // Throws on an empty string, since Substring gets a start of -1; null also throws.
-            string str_last_char = server_url.Substring(server_url.Length - 1, 1);
+            string str_last_char = url.Substring(url.Length - 1, 1);
             string str_last_char_desire = "";
             // Appends a slash only when missing, so "host/app" and "host/app/" both give
             // "host/app/".
@@ -25,8 +22,7 @@ namespace SELTARIX.Mobile
             {
                 str_last_char_desire = "/";
             }
-            string new_url = server_url + str_last_char_desire;
-            return new_url;
+            return url + str_last_char_desire;
         }
     }
 }
