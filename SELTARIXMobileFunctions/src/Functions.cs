@@ -63,8 +63,7 @@ namespace SELTARIX.Mobile
 
         public static bool DesignMode()
         {
-            bool returnsomething = false;
-            return returnsomething;
+            return false;
         }
 
         public static bool SaveMobileRepartoAudit(SqlCeConnection conn, int repartoid,
@@ -245,7 +244,6 @@ namespace SELTARIX.Mobile
             }
             catch (Exception)
             {
-                ;
             }
             return iRubro;
         }
@@ -263,7 +261,6 @@ namespace SELTARIX.Mobile
             }
             catch (Exception)
             {
-                ;
             }
             return iCodigo;
         }
@@ -337,8 +334,8 @@ namespace SELTARIX.Mobile
         }
 
         /// <summary>
-        /// A device counts as this type when the native call succeeds without throwing, for example
-        /// when the DLL is absent; its return value is ignored.
+        /// A device counts as an iPAQ when the native call runs without throwing; where the DLL is
+        /// absent the call throws and the device is Other. The call's return value is ignored.
         /// </summary>
         public static DeviceType GetDeviceType()
         {
