@@ -32,7 +32,6 @@ namespace SELTARIX.Mobile
             get { return pedidoID; }
             set
             {
-                int oldValue = pedidoID;
                 pedidoID = value;
             }
         }
@@ -140,7 +139,6 @@ namespace SELTARIX.Mobile
             // Zero quantities are ignored, so a failed case-size parse writes nothing.
             if (this.selectProductUserControl1.ProductoActualSeleccionado != null && cantidad > 0)
             {
-                itemModificando = null;
                 itemModificando = this.selectProductUserControl1.ProductoActualSeleccionado;
                 // Always uses the general price with no discount.
                 this.addModifyItemOneOnly(itemModificando.ProductoID, itemModificando.PrecioGeneral, cantidad, 0);
@@ -198,7 +196,7 @@ namespace SELTARIX.Mobile
                 // then stays 0.
                 cantxbulto = Convert.ToInt16(cantxbstr);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             if (cantxbulto == 0)
