@@ -103,33 +103,33 @@ namespace SELTARIX.Mobile
         /// </summary>
         private void addModifyItemOneOnly(int productoID, double pFinal, int cantidad, double descuento)
         {
-            DataRow[] producByte = this.pedidoItem.Select("ProductoID = " + productoID.ToString() + " AND ComboID = 0");
-            if (producByte.Length == 1)
+            DataRow[] drs = this.pedidoItem.Select("ProductoID = " + productoID.ToString() + " AND ComboID = 0");
+            if (drs.Length == 1)
             {
                 // The existing row also gets a new time-based ID on every change.
-                producByte[0]["PedidoItemID"] = this.getNewItemID();
-                producByte[0]["PedidoID"] = this.pedidoID;
-                producByte[0]["ProductoID"] = productoID;
-                producByte[0]["ComboID"] = 0;
-                producByte[0]["Cantidad"] = cantidad;
-                producByte[0]["Bonificacion"] = descuento;
-                producByte[0]["Precio"] = pFinal;
+                drs[0]["PedidoItemID"] = this.getNewItemID();
+                drs[0]["PedidoID"] = this.pedidoID;
+                drs[0]["ProductoID"] = productoID;
+                drs[0]["ComboID"] = 0;
+                drs[0]["Cantidad"] = cantidad;
+                drs[0]["Bonificacion"] = descuento;
+                drs[0]["Precio"] = pFinal;
                 // Example: 6 units at 2.5 give a subtotal of 15. The discount is stored but not
                 // applied.
-                producByte[0]["SubTotal"] = cantidad * pFinal;
+                drs[0]["SubTotal"] = cantidad * pFinal;
             }
             else
             {
-                DataRow neweprodu = this.pedidoItem.NewRow();
-                neweprodu["PedidoItemID"] = this.getNewItemID();
-                neweprodu["PedidoID"] = this.pedidoID;
-                neweprodu["ProductoID"] = productoID;
-                neweprodu["ComboID"] = 0;
-                neweprodu["Cantidad"] = cantidad;
-                neweprodu["Bonificacion"] = descuento;
-                neweprodu["Precio"] = pFinal;
-                neweprodu["SubTotal"] = cantidad * pFinal;
-                this.pedidoItem.Rows.Add(neweprodu);
+                DataRow r = this.pedidoItem.NewRow();
+                r["PedidoItemID"] = this.getNewItemID();
+                r["PedidoID"] = this.pedidoID;
+                r["ProductoID"] = productoID;
+                r["ComboID"] = 0;
+                r["Cantidad"] = cantidad;
+                r["Bonificacion"] = descuento;
+                r["Precio"] = pFinal;
+                r["SubTotal"] = cantidad * pFinal;
+                this.pedidoItem.Rows.Add(r);
             }
             this.selectProductUserControl1.UpdateItemValues(itemModificando);
         }
