@@ -80,9 +80,9 @@ namespace SELTARIX.Mobile
         private long getNewItemID()
         {
             long newid = 0;
-            string pid;
-            pid = System.DateTime.Now.Hour.ToString().PadLeft(2, '0') + System.DateTime.Now.Minute.ToString().PadLeft(2, '0') + System.DateTime.Now.Second.ToString().PadLeft(2, '0');
-            newid = Convert.ToInt64(pedidoID.ToString().Trim().PadLeft(7, '0') + "0" + pid);
+            string stime;
+            stime = System.DateTime.Now.Hour.ToString().PadLeft(2, '0') + System.DateTime.Now.Minute.ToString().PadLeft(2, '0') + System.DateTime.Now.Second.ToString().PadLeft(2, '0');
+            newid = Convert.ToInt64(pedidoID.ToString().Trim().PadLeft(7, '0') + "0" + stime);
             while (pedidoItem.Select("PedidoItemID = " + newid.ToString()).Length > 0) { newid++; }
             return newid;
         }
