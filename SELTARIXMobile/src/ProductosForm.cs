@@ -512,7 +512,6 @@ WHERE        (Producto.Inhabilitado = 'False') AND (ProductoListaPrecioItem.Prec
             // Zero or negative quantities are ignored, so a failed pack-size parse adds nothing.
             if (listItems.SelectedIndices.Count >= 1 && cantidad > 0)
             {
-                itemModificando = null;
                 itemModificando = listItems.Items[listItems.SelectedIndices[0]];
                 listItems.Items[itemModificando.Index].SubItems[0].Text = cantidad.ToString();
                 // The quick-add buttons reset the discount to 0 both on screen and in the order
