@@ -392,7 +392,7 @@ namespace SELTARIX.Mobile
             // is rebuilt only when the dialog returns OK.
             this.seleccionarProductosForm.PedidoItem = this.mobileToolBar1.TableItems;
             // The order number label must hold an integer, or this line throws.
-            this.seleccionarProductosForm.PedidoNumero = Convert.ToInt32(this.lblPedido.Data.ToString().Trim());
+            this.seleccionarProductosForm.PedidoNumero = Convert.ToInt32(this.lblPedido.Data.Trim());
             this.seleccionarProductosForm.PedidoID = Convert.ToInt32(this.mobileToolBar1.ActiveRecord["PedidoID"].ToString());
             this.seleccionarProductosForm.ShowDialog();
             if (seleccionarProductosForm.DialogResult == DialogResult.OK)
@@ -410,7 +410,7 @@ namespace SELTARIX.Mobile
             ProductosFormTree arbol = new ProductosFormTree();
             arbol.LoadDataBaseReference(ref database, ref config);
             arbol.PedidoItem = this.mobileToolBar1.TableItems;
-            arbol.PedidoNumero = Convert.ToInt32(this.lblPedido.Data.ToString().Trim());
+            arbol.PedidoNumero = Convert.ToInt32(this.lblPedido.Data.Trim());
             arbol.PedidoID = Convert.ToInt32(this.mobileToolBar1.ActiveRecord["PedidoID"].ToString());
             arbol.ShowDialog();
             arbol.Dispose();
@@ -437,7 +437,7 @@ namespace SELTARIX.Mobile
                             // Index 5 is the Sub-Total column; this depends on the subitem order
                             // built in refreshItemsListView. A row whose text does not parse adds
                             // 0.
-                            subtotal = Convert.ToDouble(item.SubItems[5].Text.ToString());
+                            subtotal = Convert.ToDouble(item.SubItems[5].Text);
                             total = total + subtotal;
                         }
                         catch (Exception)
