@@ -19,7 +19,7 @@ namespace SELTARIX.Mobile
 
 		private SELTARIX.Mobile.VDMobileDataBase database;
         private MobileConfig config;
-        private bool calledFromShowMethod;
+        private bool hideOnClose;
         private ProductosForm seleccionarProductosForm;
         private bool cancelado;
         
@@ -68,7 +68,7 @@ namespace SELTARIX.Mobile
         {
             // Required by the Visual Designer.
             InitializeComponent();
-            calledFromShowMethod = true;
+            hideOnClose = true;
             seleccionarProductosForm = new ProductosForm();
             cancelado = false;
         }       
@@ -90,7 +90,7 @@ namespace SELTARIX.Mobile
             }
 
             m_FormDefInstance.Show();
-            this.calledFromShowMethod = false;
+            this.hideOnClose = false;
 
         }
 
@@ -150,12 +150,12 @@ namespace SELTARIX.Mobile
             initLabels();
         }
         /// <summary>
-        /// The window is hidden when calledFromShowMethod is set, and closed otherwise. The
+        /// The window is hidden when hideOnClose is set, and closed otherwise. The
         /// constructor sets it to true; VDShow sets it to false on this instance.
         /// </summary>
         private void mobileToolBar1_ButtonCloseClick(object sender, SELTARIX.Mobile.Controls.Buttons.ButtonClickedEventArgs e)
         {
-            if (calledFromShowMethod)
+            if (hideOnClose)
             {
                 this.Hide();
             }
