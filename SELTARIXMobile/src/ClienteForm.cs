@@ -169,7 +169,7 @@ namespace SELTARIX.Mobile
 
         private void button1_Click_1(object sender, EventArgs e)
         {
-            // Toggles between ReadOnly, which switches to Show, and any other mode, which switches
+            // Toggles between Edit, which switches to Show, and any other mode, which switches
             // to Edit. Only the number, name and tax ID labels change.
             if (this.lblClienteID.DataMode == LabelDataMode.Edit) {
                 this.lblClienteID.DataMode = LabelDataMode.Show;
