@@ -19,7 +19,7 @@ namespace SELTARIX.Mobile
 
 		private SELTARIX.Mobile.VDMobileDataBase database;
         private MobileConfig config;
-        private bool calledFromShowMethod;
+        private bool hideOnClose;
         private ProductosForm seleccionarProductosForm;
         private bool cancelado;
         
@@ -68,7 +68,7 @@ namespace SELTARIX.Mobile
         {
             // Required by the Visual Designer.
             InitializeComponent();
-            calledFromShowMethod = true;
+            hideOnClose = true;
             seleccionarProductosForm = new ProductosForm();
             cancelado = false;
         }       
@@ -90,7 +90,7 @@ namespace SELTARIX.Mobile
             }
 
             m_FormDefInstance.Show();
-            this.calledFromShowMethod = false;
+            this.hideOnClose = false;
 
         }
 
@@ -150,12 +150,12 @@ namespace SELTARIX.Mobile
             initLabels();
         }
         /// <summary>
-        /// The window is hidden when calledFromShowMethod is set, and closed otherwise. The
+        /// The window is hidden when hideOnClose is set, and closed otherwise. The
         /// constructor sets it to true; VDShow sets it to false on this instance.
         /// </summary>
         private void mobileToolBar1_ButtonCloseClick(object sender, SELTARIX.Mobile.Controls.Buttons.ButtonClickedEventArgs e)
         {
-            if (calledFromShowMethod)
+            if (hideOnClose)
             {
                 this.Hide();
             }
@@ -392,7 +392,7 @@ namespace SELTARIX.Mobile
             // is rebuilt only when the dialog returns OK.
             this.seleccionarProductosForm.PedidoItem = this.mobileToolBar1.TableItems;
             // The order number label must hold an integer, or this line throws.
-            this.seleccionarProductosForm.PedidoNumero = Convert.ToInt32(this.lblPedido.Data.ToString().Trim());
+            this.seleccionarProductosForm.PedidoNumero = Convert.ToInt32(this.lblPedido.Data.Trim());
             this.seleccionarProductosForm.PedidoID = Convert.ToInt32(this.mobileToolBar1.ActiveRecord["PedidoID"].ToString());
             this.seleccionarProductosForm.ShowDialog();
             if (seleccionarProductosForm.DialogResult == DialogResult.OK)
@@ -410,7 +410,7 @@ namespace SELTARIX.Mobile
             ProductosFormTree arbol = new ProductosFormTree();
             arbol.LoadDataBaseReference(ref database, ref config);
             arbol.PedidoItem = this.mobileToolBar1.TableItems;
-            arbol.PedidoNumero = Convert.ToInt32(this.lblPedido.Data.ToString().Trim());
+            arbol.PedidoNumero = Convert.ToInt32(this.lblPedido.Data.Trim());
             arbol.PedidoID = Convert.ToInt32(this.mobileToolBar1.ActiveRecord["PedidoID"].ToString());
             arbol.ShowDialog();
             arbol.Dispose();
@@ -437,7 +437,7 @@ namespace SELTARIX.Mobile
                             // Index 5 is the Sub-Total column; this depends on the subitem order
                             // built in refreshItemsListView. A row whose text does not parse adds
                             // 0.
-                            subtotal = Convert.ToDouble(item.SubItems[5].Text.ToString());
+                            subtotal = Convert.ToDouble(item.SubItems[5].Text);
                             total = total + subtotal;
                         }
                         catch (Exception)
