@@ -55,7 +55,6 @@ namespace SELTARIX.Mobile
             mobileToolBar1.ShowBtnSync = false;
             mobileToolBar1.ShowBtnKeyboard = true;
             mobileToolBar1.ShowBtnEditGroup = false;
-            mobileToolBar1.ShowBtnSync = false;
 
             precioUserControl1.ColorSetSkin = DisplayColorSet.PlasticBlue;
             precioUserControl2.ColorSetSkin = DisplayColorSet.PlasticRed;
@@ -316,7 +315,6 @@ namespace SELTARIX.Mobile
             bool encontro = false;
             DataRow encontro_row = null;
             string ProductoID = "";            
-            encontro = false;
 
             //Tomar el campo ingresado
             string barCode = txtBarra.Text.Trim().PadRight(20, ' ');
@@ -327,8 +325,7 @@ namespace SELTARIX.Mobile
             {
                 //Buscar el codigo dentro de la tabla ProductoCodigoBarra :OK
 
-                string sqlQuery = "";
-                sqlQuery = "SELECT ProductoID, Codigo FROM ProductoCodigoBarra " +
+                string sqlQuery = "SELECT ProductoID, Codigo FROM ProductoCodigoBarra " +
                     "WHERE LTRIM(RTRIM(ProductoCodigoBarra.Codigo)) = @CodigoBarra";
                 SqlCeCommand sqlCmd = new SqlCeCommand(sqlQuery, this.vdDatabase.Connection);
                 sqlCmd.Parameters.AddWithValue("@CodigoBarra", barCode.Trim());
@@ -347,7 +344,6 @@ namespace SELTARIX.Mobile
                 // the code.
                 if (encontro == false)
                 {
-                    sqlQuery = "";
                     sqlQuery = "SELECT ProductoID, CodigoBarra FROM NuevosCodigos " +
                     "WHERE LTRIM(RTRIM(NuevosCodigos.CodigoBarra)) = @CodigoBarra";
                     SqlCeCommand cmdNuevos = new SqlCeCommand(sqlQuery, this.vdDatabase.Connection);
@@ -367,7 +363,6 @@ namespace SELTARIX.Mobile
                     //recuperar el producto 
                     encontro = false;
 
-                    sqlQuery = "";
                     sqlQuery = "SELECT Producto.ProductoID, Producto.Descripcionlarga, Producto.UnidadesCaja, " +
                     " Producto.MarcaID, Producto.Ubicacion, Producto.CodigoFabrica, Producto.ProveedorID, " +
                     " Producto.VentaPorUnidad FROM Producto WHERE Producto.ProductoID = " +
@@ -403,8 +398,7 @@ namespace SELTARIX.Mobile
                 encontro = false;
 
 
-                string sqlQuery = "";
-                sqlQuery = "SELECT Producto.ProductoID, Producto.Descripcionlarga, Producto.UnidadesCaja, " +
+                string sqlQuery = "SELECT Producto.ProductoID, Producto.Descripcionlarga, Producto.UnidadesCaja, " +
                     " Producto.MarcaID, Producto.Ubicacion, Producto.CodigoFabrica, Producto.ProveedorID, " +
                     " Producto.VentaPorUnidad FROM Producto WHERE Producto.ProductoID = " + productoID.ToString().Trim();
                 SqlCeCommand sqlCmd = new SqlCeCommand(sqlQuery, this.vdDatabase.Connection);
