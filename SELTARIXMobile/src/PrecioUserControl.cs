@@ -228,7 +228,7 @@ namespace SELTARIX.Mobile
             this.priceDisplayBox.Value = this.registroActual.PrecioFinalBulto+recargo-boni_parcial;
 
             int units=1;
-            string prueba="";
+            string precioUnidad="";
             // When the item is not sold by unit, the unit display uses the whole box price less
             // the box discount, and the label shows the rounded per-unit figure.
             if(this.registroActual.VentaPorUnidad)
@@ -243,8 +243,8 @@ namespace SELTARIX.Mobile
             priceDisplayUnit.Value = (this.registroActual.PrecioFinalBulto+recargo)/units-boni_parcial/units;
             if (this.registroActual.VentaPorUnidad == false)
             {
-             prueba = "$" + Math.Round(((this.registroActual.PrecioFinalBulto+recargo) / this.registroActual.Unidades-boni_unidad), 2).ToString();
-             this.lblDisplayUnit.Text = ("$ Unidad: "+prueba.Trim());
+             precioUnidad = "$" + Math.Round(((this.registroActual.PrecioFinalBulto+recargo) / this.registroActual.Unidades-boni_unidad), 2).ToString();
+             this.lblDisplayUnit.Text = ("$ Unidad: "+precioUnidad.Trim());
             }
             else
             {
@@ -306,16 +306,16 @@ namespace SELTARIX.Mobile
         /// <summary>
         /// Backing delegate for NoExistClicked. It stays null while nothing is subscribed.
         /// </summary>
-        private ButtonNoExistClickEventhandler ap;
+        private ButtonNoExistClickEventhandler noExistClickedHandler;
         public event ButtonNoExistClickEventhandler NoExistClicked
         {
             add
             {
-                ap+=value;
+                noExistClickedHandler+=value;
             }
             remove
             {
-                ap -= value;
+                noExistClickedHandler -= value;
             }
         }
 
@@ -324,9 +324,9 @@ namespace SELTARIX.Mobile
         /// </summary>
         private void noexistclicked()
         {
-            if(ap!=null)
+            if(noExistClickedHandler!=null)
             {
-                ap(this,new ButtonNoExistClickedEventArgs());
+                noExistClickedHandler(this,new ButtonNoExistClickedEventArgs());
             }
         }
 
