@@ -263,12 +263,7 @@ namespace SELTARIX.Mobile
         /// </summary>
         private string formatNumber(double nn)
         {
-            string fin="";
-            double fin2=0;
-            fin2=Math.Round(nn,2);
-            fin="$ "+fin2.ToString();
-
-            return fin;
+            return "$ "+Math.Round(nn,2).ToString();
         }
 
         public void NoExiste(ref MobileConfig cfg)
