@@ -191,8 +191,8 @@ namespace SELTARIX.Mobile
 
 			// Load later moves the form to 0,0, so this centering lasts only until the form is
 			// shown.
-			this.Top  = Convert.ToInt32((hh/2)-(this.Height/2));
-			this.Left = Convert.ToInt32((hw/2)-(this.Width/2));
+			this.Top  = (hh/2)-(this.Height/2);
+			this.Left = (hw/2)-(this.Width/2);
 			
 
 			rowFound = null;
@@ -221,8 +221,8 @@ namespace SELTARIX.Mobile
 			this.sql = sql;
 			searchtype = st;
 
-			this.Top  = Convert.ToInt32((hh/2)-(this.Height/2));
-			this.Left = Convert.ToInt32((hw/2)-(this.Width/2));
+			this.Top  = (hh/2)-(this.Height/2);
+			this.Left = (hw/2)-(this.Width/2);
 			
 			rowFound = null;
 			this.conexistentes = false;
@@ -244,8 +244,8 @@ namespace SELTARIX.Mobile
 			this.sql = sql;
 			searchtype = VDSearchType.Other;
 			
-			this.Top  = Convert.ToInt32((hh/2)-(this.Height/2));
-			this.Left = Convert.ToInt32((hw/2)-(this.Width/2));
+			this.Top  = (hh/2)-(this.Height/2);
+			this.Left = (hw/2)-(this.Width/2);
 			
 			rowFound = null;
 			this.conexistentes = true;
@@ -409,7 +409,7 @@ namespace SELTARIX.Mobile
 							for(int i =0;i<fields.Length;i++)
 							{
 								ColumnHeader c = new ColumnHeader();
-								c.Text = fields[i].ToString().Trim();
+								c.Text = fields[i].Trim();
 								c.Width = widths[i];
 								listView1.Columns.Add(c);
 							}
@@ -498,9 +498,8 @@ namespace SELTARIX.Mobile
 
 		private void SearchForm_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			int Kascii = e.KeyChar;
 			
-			if(Kascii == 13)
+			if(e.KeyChar == 13)
 			{
 				// Enter on the form closes only once a row has been picked.
 				if(rowFound != null)
