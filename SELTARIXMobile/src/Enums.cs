@@ -1,7 +1,7 @@
 namespace SELTARIX.Mobile
 {
 	/// <summary>
-	/// Цветовая схема.
+	/// Esquema de colores.
 	/// </summary>
 	public enum DisplayColorSet
 	{
@@ -13,7 +13,7 @@ namespace SELTARIX.Mobile
 	}
 
 	/// <summary>
-	/// Раскладка клавиатуры.
+	/// Disposición del teclado.
 	/// </summary>
 	public enum KeyPadStyle
 	{
@@ -22,7 +22,7 @@ namespace SELTARIX.Mobile
 	}
 
 	/// <summary>
-	/// Тип списка.
+	/// Tipo de lista.
 	/// </summary>
 	public enum ListType
 	{
@@ -33,7 +33,7 @@ namespace SELTARIX.Mobile
 	}
 
 	/// <summary>
-	/// Кнопки окна сообщения.
+	/// Botones de la ventana de mensaje.
 	/// </summary>
 	public enum MessageBoxFormButtons
 	{
@@ -45,7 +45,7 @@ namespace SELTARIX.Mobile
 	}
 
 	/// <summary>
-	/// Тип поиска.
+	/// Tipo de búsqueda.
 	/// </summary>
 	public enum VDSearchType
 	{

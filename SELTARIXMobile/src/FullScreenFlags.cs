@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>
-/// Флаги полноэкранного режима.
+/// Opciones de la pantalla completa.
 /// </summary>
 [Flags]
 public enum FullScreenFlags
