@@ -94,7 +94,7 @@ namespace SELTARIX.Mobile
             resizeNums();
 
             // Visibility depends on the unrounded value, but the digits come from the rounded
-            // cents. Values from 99999.995 to under 100000 show a zero ten-thousands digit, and at
+            // cents. Values from 99999.995 to under 100000 show 10000.00, and at
             // 100000 or more no branch runs, so visibility stays as the previous value left it.
             if (value < 10) {
                 digit00001.Visible = true;

@@ -257,7 +257,7 @@ namespace SELTARIX.Mobile
 			buscar();	
 		}
 		/// <summary>
-		/// Reloads the list. Blank text means "*", the whole table. In Filtered mode every
+		/// Reloads the list. Blank text means "*", the whole table. In Description mode every
 		/// space-separated word must match: "red bolt" gives two LIKE terms joined by AND, with
 		/// "%RED%" and "%BOLT%". Other modes match the whole text as one substring. An exact
 		/// search, in any mode, matches the whole field to the whole text.
