@@ -323,7 +323,7 @@ namespace SELTARIX.Mobile
             SearchType tipoBusqueda = SELTARIX.Mobile.Functions.EvaluarCadenaBuscar(barCode);
             if (tipoBusqueda == SearchType.CodigoBarra)
             {
-                //Buscar el codigo dentro de la tabla ProductoCodigoBarra :OK
+                //Buscar el codigo dentro de la tabla ProductoCodigoBarra
 
                 string sqlQuery = "SELECT ProductoID, Codigo FROM ProductoCodigoBarra " +
                     "WHERE LTRIM(RTRIM(ProductoCodigoBarra.Codigo)) = @CodigoBarra";
