@@ -1291,7 +1291,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 DateTime fecha = System.DateTime.Now;
                 double total = 0;
                 int clienteid = 0;
-                int nuevoclienteoid = 0;
+                int nuevoID = 0;
 
                 // Verificar cual numerador recuperar
 
@@ -1316,7 +1316,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 // Creamos un nuevo ID, PrefijoNumeradorPedido+NumeradorPedido
                 // ejemp: 500+000001 = 500000001
 
-                nuevoclienteoid = Convert.ToInt32(prefijo.ToString().Trim() +
+                nuevoID = Convert.ToInt32(prefijo.ToString().Trim() +
                                           numero.ToString().Trim().PadLeft(6, '0'));
 
                 // The ID text built above has to fit in an Int32, or Convert throws before any row
@@ -1330,10 +1330,10 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 {
                     if (tableName == "Pedido")
                     {
-                        rownew["PedidoID"] = nuevoclienteoid;
+                        rownew["PedidoID"] = nuevoID;
                     }
                     else
-                    { rownew["CobroID"] = nuevoclienteoid; }
+                    { rownew["CobroID"] = nuevoID; }
                     rownew["ClienteID"] = clienteid;
                     rownew["Prefijo"] = prefijo;
                     rownew["Numero"] = numero;
