@@ -1159,9 +1159,9 @@ namespace SELTARIX.Mobile.Controls.Buttons
             }
         }
 
-        public void LoadParentForm(Form xx)
+        public void LoadParentForm(Form form)
         {
-            this.parentForm = xx;
+            this.parentForm = form;
 
             // The form type comes from the form's Name string. A renamed form gets no layout.
             // SyncForm sets Actualizacion, which has no layout branch.
@@ -1518,8 +1518,8 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 DataTable structure = new DataTable("PedidoItem");
 
                 // Llenamos la tabla con consulta
-                SqlCeDataAdapter dapter = new SqlCeDataAdapter(cmd);
-                dapter.Fill(structure);
+                SqlCeDataAdapter adapter = new SqlCeDataAdapter(cmd);
+                adapter.Fill(structure);
 
                 // Clonamos la estructura
                 tableItems = structure.Clone();
@@ -1528,7 +1528,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 tableItems.Rows.Clear();
 
                 // Eliminamos objectos utilizados
-                dapter.Dispose();
+                adapter.Dispose();
                 structure.Dispose();
                 cmd.Dispose();
             }
