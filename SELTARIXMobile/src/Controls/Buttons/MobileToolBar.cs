@@ -940,7 +940,6 @@ namespace SELTARIX.Mobile.Controls.Buttons
             }
             catch (Exception)
             {
-                connect = false;
                 webServiceStatus(false);
             }
 
