@@ -991,22 +991,22 @@ namespace SELTARIX.Mobile.Controls.Buttons
 
             // Every button is moved to the top row so all of them fit in the 26-pixel bar.
             // lblScroll at 17 sits just below the 19-pixel navigation buttons.
-            buttonCancel1.Top = 00;
-            buttonSave1.Top = 00;
-            buttonEdit1.Top = 00;
-            buttonWebService.Top = 00;
-            buttonPrimero.Top = 00;
-            buttonAnterior.Top = 00;
-            buttonPrecio.Top = 00;
-            buttonSiguiente.Top = 00;
-            buttonUltimo.Top = 00;
+            buttonCancel1.Top = 0;
+            buttonSave1.Top = 0;
+            buttonEdit1.Top = 0;
+            buttonWebService.Top = 0;
+            buttonPrimero.Top = 0;
+            buttonAnterior.Top = 0;
+            buttonPrecio.Top = 0;
+            buttonSiguiente.Top = 0;
+            buttonUltimo.Top = 0;
             buttonMinimizar.Top = 0;
             lblScroll.Top = 17;
-            buttonSync1.Top = 00;
-            buttonNew1.Top = 00;
-            buttonCalc1.Top = 00;
-            buttonAsistente.Top = 00;
-            buttonEliminar.Top = 00;
+            buttonSync1.Top = 0;
+            buttonNew1.Top = 0;
+            buttonCalc1.Top = 0;
+            buttonAsistente.Top = 0;
+            buttonEliminar.Top = 0;
 
             buttonKeyboard1.ButtonType = ButtonButton26x26Type.Teclado;
 
