@@ -409,12 +409,12 @@ namespace SELTARIX.Mobile.Controls.Buttons
 
     public class ButtonClickEventArgs : System.EventArgs
     {
-        private ButtonButton26x21Type btn;
+        private ButtonButton26x21Type buttonType;
         public ButtonButton26x21Type ButtonType
         {
             get
             {
-                return btn;
+                return buttonType;
             }
         }
 
@@ -424,7 +424,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
         /// </summary>
         public ButtonClickEventArgs(object sender)
         {
-            this.btn =((Button26x21)sender).ButtonType;            
+            this.buttonType =((Button26x21)sender).ButtonType;            
         }
     }
 
