@@ -940,7 +940,6 @@ namespace SELTARIX.Mobile.Controls.Buttons
             }
             catch (Exception)
             {
-                connect = false;
                 webServiceStatus(false);
             }
 
@@ -992,22 +991,22 @@ namespace SELTARIX.Mobile.Controls.Buttons
 
             // Every button is moved to the top row so all of them fit in the 26-pixel bar.
             // lblScroll at 17 sits just below the 19-pixel navigation buttons.
-            buttonCancel1.Top = 00;
-            buttonSave1.Top = 00;
-            buttonEdit1.Top = 00;
-            buttonWebService.Top = 00;
-            buttonPrimero.Top = 00;
-            buttonAnterior.Top = 00;
-            buttonPrecio.Top = 00;
-            buttonSiguiente.Top = 00;
-            buttonUltimo.Top = 00;
+            buttonCancel1.Top = 0;
+            buttonSave1.Top = 0;
+            buttonEdit1.Top = 0;
+            buttonWebService.Top = 0;
+            buttonPrimero.Top = 0;
+            buttonAnterior.Top = 0;
+            buttonPrecio.Top = 0;
+            buttonSiguiente.Top = 0;
+            buttonUltimo.Top = 0;
             buttonMinimizar.Top = 0;
             lblScroll.Top = 17;
-            buttonSync1.Top = 00;
-            buttonNew1.Top = 00;
-            buttonCalc1.Top = 00;
-            buttonAsistente.Top = 00;
-            buttonEliminar.Top = 00;
+            buttonSync1.Top = 0;
+            buttonNew1.Top = 0;
+            buttonCalc1.Top = 0;
+            buttonAsistente.Top = 0;
+            buttonEliminar.Top = 0;
 
             buttonKeyboard1.ButtonType = ButtonButton26x26Type.Teclado;
 
@@ -1159,9 +1158,9 @@ namespace SELTARIX.Mobile.Controls.Buttons
             }
         }
 
-        public void LoadParentForm(Form xx)
+        public void LoadParentForm(Form form)
         {
-            this.parentForm = xx;
+            this.parentForm = form;
 
             // The form type comes from the form's Name string. A renamed form gets no layout.
             // SyncForm sets Actualizacion, which has no layout branch.
@@ -1291,7 +1290,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 DateTime fecha = System.DateTime.Now;
                 double total = 0;
                 int clienteid = 0;
-                int nuevoclienteoid = 0;
+                int nuevoID = 0;
 
                 // Verificar cual numerador recuperar
 
@@ -1316,7 +1315,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 // Creamos un nuevo ID, PrefijoNumeradorPedido+NumeradorPedido
                 // ejemp: 500+000001 = 500000001
 
-                nuevoclienteoid = Convert.ToInt32(prefijo.ToString().Trim() +
+                nuevoID = Convert.ToInt32(prefijo.ToString().Trim() +
                                           numero.ToString().Trim().PadLeft(6, '0'));
 
                 // The ID text built above has to fit in an Int32, or Convert throws before any row
@@ -1330,10 +1329,10 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 {
                     if (tableName == "Pedido")
                     {
-                        rownew["PedidoID"] = nuevoclienteoid;
+                        rownew["PedidoID"] = nuevoID;
                     }
                     else
-                    { rownew["CobroID"] = nuevoclienteoid; }
+                    { rownew["CobroID"] = nuevoID; }
                     rownew["ClienteID"] = clienteid;
                     rownew["Prefijo"] = prefijo;
                     rownew["Numero"] = numero;
@@ -1518,8 +1517,8 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 DataTable structure = new DataTable("PedidoItem");
 
                 // Llenamos la tabla con consulta
-                SqlCeDataAdapter dapter = new SqlCeDataAdapter(cmd);
-                dapter.Fill(structure);
+                SqlCeDataAdapter adapter = new SqlCeDataAdapter(cmd);
+                adapter.Fill(structure);
 
                 // Clonamos la estructura
                 tableItems = structure.Clone();
@@ -1528,7 +1527,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
                 tableItems.Rows.Clear();
 
                 // Eliminamos objectos utilizados
-                dapter.Dispose();
+                adapter.Dispose();
                 structure.Dispose();
                 cmd.Dispose();
             }
