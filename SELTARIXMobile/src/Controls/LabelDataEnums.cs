@@ -1,7 +1,7 @@
 namespace SELTARIX.Mobile.Controls
 {
 	/// <summary>
-	/// Режим метки данных.
+	/// Modo de la etiqueta de datos.
 	/// </summary>
 	public enum LabelDataMode
 	{
@@ -13,7 +13,7 @@ namespace SELTARIX.Mobile.Controls
 	}
 
 	/// <summary>
-	/// Тип данных метки.
+	/// Tipo de dato de la etiqueta.
 	/// </summary>
 	public enum LabelDataTypes
 	{

@@ -1,7 +1,7 @@
 namespace SELTARIX.Mobile.Controls.Buttons
 {
 	/// <summary>
-	/// Вид панели заказов.
+	/// Vista de la barra de pedidos.
 	/// </summary>
 	public enum ToolBarOrdersState
 	{
@@ -10,7 +10,7 @@ namespace SELTARIX.Mobile.Controls.Buttons
 	}
 
 	/// <summary>
-	/// Состояние веб-сервиса.
+	/// Estado del servicio web.
 	/// </summary>
 	public enum VDWebServiceStatus
 	{
