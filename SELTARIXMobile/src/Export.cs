@@ -21,7 +21,7 @@ namespace SELTARIX.Mobile
         /// </summary>
         public delegate void ProcessProgressEventhandler(object sender, ProcessProgressEventArgs e);
         public delegate void ProcessEndEventhandler(object sender, ProcessEndEventArgs e);
-        public delegate void InternetUseEventhandler(object sender, InternetUseEndEventArgs e);
+        public delegate void InternetUseEventhandler(object sender, InternetUseEventArgs e);
 
         SELTARIX.Mobile.SyncService.SyncService svc = new SELTARIX.Mobile.SyncService.SyncService();
         SELTARIX.Mobile.SyncService.AuthenticationHeader auth = new SELTARIX.Mobile.SyncService.AuthenticationHeader();
@@ -230,7 +230,7 @@ namespace SELTARIX.Mobile
         {
             if (InternetUse != null)
             {
-                InternetUse(this, new InternetUseEndEventArgs(use));
+                InternetUse(this, new InternetUseEventArgs(use));
             }
         }
 

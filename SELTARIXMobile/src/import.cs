@@ -20,7 +20,7 @@ namespace SELTARIX.Mobile
         /// </summary>
         public delegate void ProcessProgressEventhandler(object sender, ProcessProgressEventArgs e);
         public delegate void ProcessEndEventhandler(object sender, ProcessEndEventArgs e);
-        public delegate void InternetUseEventhandler(object sender, InternetUseEndEventArgs e);
+        public delegate void InternetUseEventhandler(object sender, InternetUseEventArgs e);
 
         /// <summary>
         /// Only the UserName and Password of auth are used. They are passed as plain arguments to
@@ -692,7 +692,7 @@ namespace SELTARIX.Mobile
             {
                 // Raised with true just before the web service call and with false after it
                 // returns.
-                InternetUse(this, new InternetUseEndEventArgs(use));
+                InternetUse(this, new InternetUseEventArgs(use));
             }
         }
 
@@ -754,23 +754,23 @@ namespace SELTARIX.Mobile
     }
 
     /// <summary>
-    /// Sent both when internet use starts and when it ends, despite the name.
+    /// Sent both when internet use starts and when it ends.
     /// </summary>
-    public class InternetUseEndEventArgs : EventArgs
+    public class InternetUseEventArgs : EventArgs
     {
-        private bool on;
+        private bool connected;
 
         /// <summary>
         /// True while the web service call is in progress.
         /// </summary>
         public bool Connected
         {
-            get { return on; }
+            get { return connected; }
         }
 
-        public InternetUseEndEventArgs(bool onn)
+        public InternetUseEventArgs(bool connected)
         {
-            on = onn;
+            this.connected = connected;
         }
     }
     #endregion

@@ -650,7 +650,7 @@ namespace SELTARIX.Mobile
         /// Shows the INTERNET label while the exporter reports a live connection, and clears it
         /// otherwise.
         /// </summary>
-        private void exportador_InternetUse(object sender, InternetUseEndEventArgs e)
+        private void exportador_InternetUse(object sender, InternetUseEventArgs e)
         {
             if (e.Connected == true)
             {
@@ -688,7 +688,7 @@ namespace SELTARIX.Mobile
         /// <summary>
         /// Does the same as the exporter's handler, but for the import phase.
         /// </summary>
-        private void importador_InternetUse(object sender, InternetUseEndEventArgs e)
+        private void importador_InternetUse(object sender, InternetUseEventArgs e)
         {
             if (e.Connected == true)
             {
