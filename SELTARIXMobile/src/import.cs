@@ -63,11 +63,9 @@ namespace SELTARIX.Mobile
 
         private string getTempFolder()
         {
-            string zipname = String.Empty;
             // Temporary files go in the folder of the running assembly's CodeBase, not a system
             // temp folder.
-            zipname = System.IO.Path.GetDirectoryName(new Uri(GetType().Assembly.GetName().CodeBase).LocalPath);
-            return zipname;
+            return System.IO.Path.GetDirectoryName(new Uri(GetType().Assembly.GetName().CodeBase).LocalPath);
         }
 
         /// <summary>
@@ -76,14 +74,11 @@ namespace SELTARIX.Mobile
         /// <returns></returns>
         private string getTempFileName()
         {
-            string zipname = String.Empty;
             DateTime d = DateTime.Now;
             // The name is "tmp" plus the year, then month, day, hour, minute and second padded to
             // two digits, then the milliseconds unpadded. For month 3, day 7, 09:05:02.045 the
             // tail is "0307090502" followed by "45", so names vary in length.
-            zipname = this.getTempFolder() + "\\tmp" + d.Year.ToString().Trim() + d.Month.ToString().Trim().PadLeft(2, '0') + d.Day.ToString().Trim().PadLeft(2, '0') + d.Hour.ToString().Trim().PadLeft(2, '0') + d.Minute.ToString().Trim().PadLeft(2, '0') + d.Second.ToString().Trim().PadLeft(2, '0') + d.Millisecond.ToString().Trim();
-
-            return zipname;
+            return this.getTempFolder() + "\\tmp" + d.Year.ToString().Trim() + d.Month.ToString().Trim().PadLeft(2, '0') + d.Day.ToString().Trim().PadLeft(2, '0') + d.Hour.ToString().Trim().PadLeft(2, '0') + d.Minute.ToString().Trim().PadLeft(2, '0') + d.Second.ToString().Trim().PadLeft(2, '0') + d.Millisecond.ToString().Trim();
         }
 
         /// <summary>
