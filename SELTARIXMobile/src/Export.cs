@@ -59,7 +59,7 @@ namespace SELTARIX.Mobile
         /// Reenvia los pedidos de una copia ya leida (tablas Pedido y PedidoItem).
         /// </summary>
         public Export(DataSet ds, ref MobileConfig cfg)
-            : this((VDMobileDataBase)null, Convert.ToInt16(cfg.User.VendedorID), ref cfg)
+            : this(null, Convert.ToInt16(cfg.User.VendedorID), ref cfg)
         {
             this.ds = ds;
         }
