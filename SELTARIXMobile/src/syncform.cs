@@ -334,7 +334,7 @@ namespace SELTARIX.Mobile
             this.btnReenviarPrevio.Size = new System.Drawing.Size(63, 20);
             this.btnReenviarPrevio.TabIndex = 90;
             this.btnReenviarPrevio.Text = "Reenviar";
-            this.btnReenviarPrevio.Click += new System.EventHandler(this.btnReenviarPrevio_Click_1);
+            this.btnReenviarPrevio.Click += new System.EventHandler(this.btnReenviarPrevio_Click);
             // 
             // SyncForm
             // 
@@ -375,7 +375,7 @@ namespace SELTARIX.Mobile
             this.Name = "SyncForm";
             this.Text = "SELTARIX Mobile";
             this.Load += new System.EventHandler(this.SyncForm_Load);
-            this.Shown += new System.EventHandler(this.SyncForm_GotFocus);
+            this.Shown += new System.EventHandler(this.SyncForm_Shown);
             this.ResumeLayout(false);
 
         }
@@ -565,14 +565,12 @@ namespace SELTARIX.Mobile
 
             this.btnProcesarImportacion.Enabled = false;
             this.btnReenviar.Enabled = false;
-            string strSQL = string.Empty;
-
-            strSQL = "SELECT COUNT(*) FROM Pedido";
+            string strSQL = "SELECT COUNT(*) FROM Pedido";
 
             SqlCeCommand cmdCantidad = new SqlCeCommand(strSQL, this.vdDatabase.Connection);
             // This count decides between sending through the exporter and going straight to
             // import. A zero skips DoExport and marks steps 3 and 4 as done.
-            int hayData = Convert.ToInt32(cmdCantidad.ExecuteScalar().ToString());
+            int cantPedidos = Convert.ToInt32(cmdCantidad.ExecuteScalar().ToString());
             cmdCantidad.Dispose();
 
             // The seller ID is converted to short here as well, so it has the same range limit.
@@ -610,7 +608,7 @@ namespace SELTARIX.Mobile
             // here. The other paths leave that to terminar or to a failed send or import.
             if (logued)
             {
-                if (hayData > 0)
+                if (cantPedidos > 0)
                 {
                     this.lblPaso3.Text = "Enviando";
                     this.lblPaso3.Refresh();
@@ -871,7 +869,7 @@ namespace SELTARIX.Mobile
         /// The web service button is shown only once the form is first shown (Shown: Mono raises no
         /// GotFocus for a form with controls), while the constructor hides it.
         /// </summary>
-        private void SyncForm_GotFocus(object sender, System.EventArgs e)
+        private void SyncForm_Shown(object sender, System.EventArgs e)
         {
             if (!this.mobileToolBar1.ShowBtnWebService)
             {
@@ -1011,7 +1009,7 @@ namespace SELTARIX.Mobile
             }
         }
 
-        private void btnReenviarPrevio_Click_1(object sender, System.EventArgs e)
+        private void btnReenviarPrevio_Click(object sender, System.EventArgs e)
         {
             // The button toggles by its own caption between "Reenviar", which opens the backup
             // picker, and "Cancelar", which returns to sync. Renaming the caption breaks the
