@@ -341,10 +341,10 @@ namespace SELTARIX.Mobile
 
         public void Messagebox(string texto)
         {
-            MessageBoxForm prep = new MessageBoxForm(texto, MessageBoxFormButtons.Ok, this);
-            prep.ShowDialog();
-            prep.Close();
-            prep.Dispose();
+            MessageBoxForm msgBox = new MessageBoxForm(texto, MessageBoxFormButtons.Ok, this);
+            msgBox.ShowDialog();
+            msgBox.Close();
+            msgBox.Dispose();
         }
 
         /// <summary>
@@ -357,9 +357,9 @@ namespace SELTARIX.Mobile
             string urlString;
             string str = Constants.GetServerUrl(this.WebServiceServer);
             // An int always has at least one digit, so ID is always appended, including 0.
-            string C = (id.ToString().Trim().Length >= 1 ? ("&ID=" + id.ToString()) : "");
-            string D = (user.UsuarioID.ToString().Trim().Length < 1 ? "" : ("&USER=" + user.UsuarioID.ToString().Trim()));
-            urlString = str + "doit.aspx?OPERACION=" + ((WebOperationType)optype).ToString().ToUpper() + "&TERMINAL=" + this.Terminal.ToString() + C + D;
+            string idParam = (id.ToString().Trim().Length >= 1 ? ("&ID=" + id.ToString()) : "");
+            string userParam = (user.UsuarioID.ToString().Trim().Length < 1 ? "" : ("&USER=" + user.UsuarioID.ToString().Trim()));
+            urlString = str + "doit.aspx?OPERACION=" + optype.ToString().ToUpper() + "&TERMINAL=" + this.Terminal.ToString() + idParam + userParam;
             return new System.Uri(urlString);
         }
 
