@@ -322,7 +322,7 @@ namespace SELTARIX.Mobile
 
             FullScreen.StartFullScreen(this);
 
-            string WindowsCE = Functions.GetOsVersionString().Trim() + " - Version: " +
+            string osVersion = Functions.GetOsVersionString().Trim() + " - Version: " +
                 System.Environment.OSVersion.Version.Major.ToString().Trim() +
                 "." +
                 System.Environment.OSVersion.Version.Minor.ToString().Trim();
