@@ -11,7 +11,7 @@ namespace SELTARIX.Mobile
     /// </summary>
     public static class Comprimir
     {
-        /// <summary>Writes to the gzip-compressed copy of from. False when it fails.</summary>
+        /// <summary>Writes to <paramref name="to"/> the gzip-compressed copy of <paramref name="from"/>. False when it fails.</summary>
         public static bool Compress(string from, string to)
         {
             try
@@ -30,8 +30,8 @@ namespace SELTARIX.Mobile
             }
         }
 
-        /// <summary>Writes to the decompressed contents of the gzip file from. False when it fails
-        /// (missing or not a gzip file), and then no file is left at to.</summary>
+        /// <summary>Writes to <paramref name="to"/> the decompressed contents of the gzip file <paramref name="from"/>. False when it fails
+        /// (missing or not a gzip file), and then no file is left at <paramref name="to"/>.</summary>
         public static bool Decompress(string from, string to)
         {
             try
