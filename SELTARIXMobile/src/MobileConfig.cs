@@ -388,8 +388,7 @@ namespace SELTARIX.Mobile
                     // An unset counter starts at the terminal number followed by six zeros, so
                     // each terminal gets its own range. Example: terminal 12 gives 12000000 and
                     // the first value returned is 12000001.
-                    string a = this.Terminal.ToString().Trim() + "000000";
-                    c = Convert.ToInt32(a);
+                    c = Convert.ToInt32(this.Terminal.ToString().Trim() + "000000");
                 }
                 // Read and update are separate commands with no transaction, so two concurrent
                 // callers can receive the same number.
